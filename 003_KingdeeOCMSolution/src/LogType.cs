@@ -1,0 +1,25 @@
+namespace Kingdee.OCM.Solution
+{
+    /// <summary>
+    /// 日志类型枚举
+    /// </summary>
+    public enum LogType
+    { 
+        /// <summary>
+        /// 警告
+        /// </summary>
+        WARN, 
+        /// <summary>
+        /// 错误
+        /// </summary>
+        ERROR, 
+        /// <summary>
+        /// 提示
+        /// </summary>
+        PROMPT, 
+        /// <summary>
+        /// 成功
+        /// </summary>
+        RIGHT
+    };
+}
