@@ -20,6 +20,9 @@ namespace Kingdee.OCM.Solution
         /// <summary>
         /// 成功
         /// </summary>
-        RIGHT
+        RIGHT,
+        // The names that the plug-ins use
+        Warning = WARN, Error = ERROR, Exception = ERROR, Fatal = ERROR,
+        Message = PROMPT, Information = PROMPT, Normal = RIGHT, Success = RIGHT
     };
 }

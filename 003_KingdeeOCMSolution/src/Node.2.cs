@@ -6,45 +6,6 @@ using System.Runtime.Serialization;
 namespace Kingdee.OCM.Solution
 {
     /// <summary>
-    /// 节点类
-    /// </summary>
-    [Serializable()]
-    public class Node
-    {
-        /// <summary>
-        /// 节点名称
-        /// </summary>
-        public string Name;
-
-        /// <summary>
-        /// 子节点类型
-        /// </summary>
-        public NodeType nodeType;
-
-        /// <summary>
-        /// 失败处理状态
-        /// </summary>
-        public OnFailStauts FailStauts;
-
-        /// <summary>
-        /// 执行顺序索引
-        /// </summary>
-        public int Index;
-
-        /// <summary>
-        /// 构造函数
-        /// </summary>
-        public Node()
-        {
-            // Plain nodes default to SKIP on failure; BizObject overrides this with STOP for table
-            // steps.
-            Name = string.Empty;
-            nodeType = NodeType.System;
-            FailStauts = OnFailStauts.SKIP;
-        }
-    }
-
-    /// <summary>
     /// 表操作对象类
     /// </summary>
     [Serializable()]

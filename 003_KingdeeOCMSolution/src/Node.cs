@@ -47,10 +47,13 @@ namespace Kingdee.OCM.Solution
         public Node()
         {
             // Base defaults shared by every plan node. The deserialising constructors below call
-            // this implicitly first, so any field they fail to read keeps these values.
+            // this implicitly first, so any field they fail to read keeps these values. Plain nodes
+            // default to SKIP on failure; BizObject overrides this with STOP for table steps.
             this.Name = string.Empty;
             this.Index = 0;
             this.actionType = ActionType.UpGrade;
+            this.nodeType = NodeType.System;
+            this.FailStauts = OnFailStauts.SKIP;
         }
     }
 

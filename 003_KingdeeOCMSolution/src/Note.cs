@@ -45,7 +45,13 @@ namespace Kingdee.OCM.Solution
         /// <summary>
         /// 询问
         /// </summary>
-        ASKUSER
+        ASKUSER,
+        /// <summary>
+        /// 继续
+        /// </summary>
+        Continue,
+        // The names that the plug-ins use
+        Stop = STOP, Cancel = STOP, Aborted = STOP, Stay = PAUSE, Failure = PAUSE
     };
 
     /// <summary>

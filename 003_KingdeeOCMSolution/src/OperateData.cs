@@ -33,7 +33,7 @@ namespace Kingdee.OCM.Solution
         public static string GetColDefaultValue(KDConnectionInfo conninfo, DBColumn col)
         {
             KDDataType dataType = DBManagerHelper.GetKDDataType(col.DataType);
-            DatabaseType dbtype = conninfo.DataBaseType;
+            DatabaseType dbtype = conninfo.DataBaseType == DB.ORACLE ? DatabaseType.ORACLE : conninfo.DataBaseType == DB.DB2 ? DatabaseType.DB2 : DatabaseType.SQLSERVER;
 
             // Only the connection's database type affects how the default is written, so this
             // defers to the overload below.

@@ -1,0 +1,106 @@
+// Stand-in for SQL Server, which can't be had here: SQLite through Mono.Data.Sqlite.
+// A server is a folder on this machine ("data source=X", relative to the current folder; "." is the
+// current folder) and a database is the file X/<initial catalog>.db ("master" when none is named).
+// Provider, user id, password and Integrated Security are accepted and ignored. Every connection gets
+// one temporary view, sysobjects(name, type), listing each table with type 'U'. Any other T-SQL fails
+// with SQLite's own message.
+using System;
+using System.Data;
+using System.IO;
+using Mono.Data.Sqlite;
+
+namespace SqlServerStandIn
+{
+    public static class StandInServer
+    {
+        /// <summary>
+        /// Opens the database that a SQL Server connection string names. The server folder must
+        /// exist; a database other than master must exist as a file in it.
+        /// </summary>
+        public static SqliteConnection Open(string connectionString)
+        {
+            string server = null, catalog = null;
+            foreach (string part in (connectionString ?? string.Empty).Split(';'))
+            {
+                int eq = part.IndexOf('=');
+                if (eq < 0) continue;
+                string key = part.Substring(0, eq).Trim().ToLowerInvariant();
+                string value = part.Substring(eq + 1).Trim();
+                if (key == "data source" || key == "server") server = value;
+                else if (key == "initial catalog" || key == "database") catalog = value;
+            }
+            if (string.IsNullOrEmpty(server) || !Directory.Exists(server))
+                throw new InvalidOperationException("SQL Server does not exist or access denied: " + server);
+            if (string.IsNullOrEmpty(catalog)) catalog = "master";
+            string file = Path.Combine(server, catalog + ".db");
+            bool isMaster = string.Equals(catalog, "master", StringComparison.OrdinalIgnoreCase);
+            if (!isMaster && !File.Exists(file))
+                throw new InvalidOperationException("Cannot open database \"" + catalog + "\" requested by the login.");
+            SqliteConnection conn = new SqliteConnection("Data Source=" + file);
+            conn.Open();
+            using (SqliteCommand cmd = conn.CreateCommand())
+            {
+                cmd.CommandText = "CREATE TEMP VIEW sysobjects AS SELECT name, 'U' AS type FROM main.sqlite_master WHERE type = 'table' AND name NOT LIKE 'sqlite_%'";
+                cmd.ExecuteNonQuery();
+            }
+            return conn;
+        }
+
+        /// <summary>
+        /// The tables of the open database, one row each, in a column Table_Name.
+        /// </summary>
+        public static DataTable GetTables(SqliteConnection conn)
+        {
+            DataTable dt = new DataTable("Tables");
+            using (SqliteCommand cmd = conn.CreateCommand())
+            {
+                cmd.CommandText = "SELECT name AS Table_Name, 'TABLE' AS Table_Type FROM sysobjects ORDER BY name";
+                using (SqliteDataAdapter da = new SqliteDataAdapter(cmd))
+                {
+                    da.Fill(dt);
+                }
+            }
+            return dt;
+        }
+
+        /// <summary>
+        /// Fills a table with the rows of a query on the database that the connection string names.
+        /// </summary>
+        public static int Fill(string connectionString, string sql, object[] values, DataTable dt)
+        {
+            using (SqliteConnection conn = Open(connectionString))
+            using (SqliteCommand cmd = Command(conn, sql, values))
+            using (SqliteDataAdapter da = new SqliteDataAdapter(cmd))
+            {
+                return da.Fill(dt);
+            }
+        }
+
+        /// <summary>
+        /// Runs a statement on the database that the connection string names.
+        /// </summary>
+        public static int Execute(string connectionString, string sql, object[] values)
+        {
+            using (SqliteConnection conn = Open(connectionString))
+            using (SqliteCommand cmd = Command(conn, sql, values))
+            {
+                return cmd.ExecuteNonQuery();
+            }
+        }
+
+        public static SqliteCommand Command(SqliteConnection conn, string sql, object[] values)
+        {
+            SqliteCommand cmd = conn.CreateCommand();
+            cmd.CommandText = sql;
+            if (values != null)
+            {
+                // Positional ? parameters take the values in order.
+                foreach (object value in values)
+                {
+                    cmd.Parameters.Add(new SqliteParameter { Value = value ?? DBNull.Value });
+                }
+            }
+            return cmd;
+        }
+    }
+}
