@@ -171,7 +171,7 @@ namespace Kingdee.OCM.Solution
                         defaultValue = "'" + defaultValue + "'";
                     }
                     else if ((col.DefaultValue.ToString().StartsWith("N'") || col.DefaultValue.ToString().StartsWith("n'"))
-                        && col.DefaultValue.ToString().EndsWith("')"))
+                        && col.DefaultValue.ToString().EndsWith("'"))
                     {
                         defaultValue = col.DefaultValue.ToString();
                         defaultValue = defaultValue.Substring(2, defaultValue.Length - 3).Replace("'", "''");
@@ -259,17 +259,17 @@ namespace Kingdee.OCM.Solution
                                     {
                                         f.MappingRule = "DataType";
                                     }
-                                    else if ((((OleDbType)col.DataType).Equals(KDDataType.Int) ||
-                                        ((OleDbType)col.DataType).Equals(KDDataType.Tingint) ||
-                                        ((OleDbType)col.DataType).Equals(KDDataType.Guid) ||
-                                        ((OleDbType)col.DataType).Equals(KDDataType.Datetime) ||
-                                        ((OleDbType)col.DataType).Equals(KDDataType.Varchar) ||
-                                        ((OleDbType)col.DataType).Equals(KDDataType.NVarchar)) &&
+                                    else if ((DBManagerHelper.GetKDDataType(col.DataType).Equals(KDDataType.Int) ||
+                                        DBManagerHelper.GetKDDataType(col.DataType).Equals(KDDataType.Tingint) ||
+                                        DBManagerHelper.GetKDDataType(col.DataType).Equals(KDDataType.Guid) ||
+                                        DBManagerHelper.GetKDDataType(col.DataType).Equals(KDDataType.Datetime) ||
+                                        DBManagerHelper.GetKDDataType(col.DataType).Equals(KDDataType.Varchar) ||
+                                        DBManagerHelper.GetKDDataType(col.DataType).Equals(KDDataType.NVarchar)) &&
                                         !col1.DataLength.Equals(col.DataLength))//判断字段长度是否一致
                                     {
                                         f.MappingRule = "DataLength";
                                     }
-                                    else if (!((OleDbType)col.DataType).Equals(KDDataType.Tingint) && !col1.Precision.Equals(col.Precision))//判断字段精度是否一致
+                                    else if (!DBManagerHelper.GetKDDataType(col.DataType).Equals(KDDataType.Tingint) && !col1.Precision.Equals(col.Precision))//判断字段精度是否一致
                                     {
                                         f.MappingRule = "Precision";
                                     }
