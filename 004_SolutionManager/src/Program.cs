@@ -1,0 +1,19 @@
+using System;
+using System.Windows.Forms;
+
+namespace SolutionManager
+{
+	static class Program
+	{
+		/// <summary>
+		/// 应用程序的主入口点。参数 /designer 打开方案设计器，否则打开迁移工具。
+		/// </summary>
+		[STAThread]
+		static void Main(string[] args)
+		{
+			Application.EnableVisualStyles();
+			Application.SetCompatibleTextRenderingDefault(false);
+			Application.Run(new frmProgramMain());
+		}
+	}
+}
