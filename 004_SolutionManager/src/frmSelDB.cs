@@ -13,6 +13,8 @@ namespace SolutionManager
 	public class frmSelDB : System.Windows.Forms.Form
 	{
 		private string cnnString = string.Empty;
+		private string serverName = string.Empty;
+		private string dbName = string.Empty;
 		private ServerComboBox cboSQLServer;
 		private Label lblServer;
 		private RadioButton rdoWinAuth;
@@ -42,12 +44,12 @@ namespace SolutionManager
 
 		public string ServerName
 		{
-			get { return this.cboSQLServer.Text.Trim(); }
+			get { return serverName; }
 		}
 
 		public string DBName
 		{
-			get { return this.txtDBName.Text.Trim(); }
+			get { return dbName; }
 		}
 
 		/// <summary>
@@ -82,7 +84,7 @@ namespace SolutionManager
 
 		private void btnOK_Click(object sender, EventArgs e)
 		{
-			if (ServerName.Length == 0)
+			if (this.cboSQLServer.Text.Trim().Length == 0)
 			{
 				MessageBox.Show("请选择服务器!", "系统提示", MessageBoxButtons.OK, MessageBoxIcon.Warning);
 				this.cboSQLServer.Focus();
@@ -94,7 +96,7 @@ namespace SolutionManager
 				this.txtSQLUsername.Focus();
 				return;
 			}
-			if (DBName.Length == 0)
+			if (this.txtDBName.Text.Trim().Length == 0)
 			{
 				MessageBox.Show("请输入账套数据库!", "系统提示", MessageBoxButtons.OK, MessageBoxIcon.Warning);
 				this.txtDBName.Focus();
@@ -102,7 +104,7 @@ namespace SolutionManager
 			}
 			string auth = rdoWinAuth.Checked ? "Integrated Security=SSPI;Persist Security Info=False"
 				: "user id=" + this.txtSQLUsername.Text.Trim() + ";password=" + this.txtSQLPassword.Text.Trim();
-			string connString = "Provider=SQLOLEDB;data source=" + ServerName + ";" + auth + ";initial catalog=" + DBName + ";";
+			string connString = "Provider=SQLOLEDB;data source=" + this.cboSQLServer.Text.Trim() + ";" + auth + ";initial catalog=" + this.txtDBName.Text.Trim() + ";";
 			System.Data.OleDb.OleDbConnection cn = null;
 			try
 			{
@@ -123,6 +125,8 @@ namespace SolutionManager
 				}
 			}
 			cnnString = connString;
+			serverName = this.cboSQLServer.Text.Trim();
+			dbName = this.txtDBName.Text.Trim();
 			DialogResult = DialogResult.OK;
 			Close();
 		}

@@ -40,7 +40,7 @@ namespace SolutionManager
 		public string _DBLogFilePath = string.Empty;
 
 		/// <summary>
-		/// 方案文件，相对于程序目录。
+		/// 方案文件，相对于程序目录。方案、插件和 Log 目录都在程序目录（AppDomain.CurrentDomain.BaseDirectory）下。
 		/// </summary>
 		public string SolutionFile = string.Empty;
 
@@ -77,8 +77,8 @@ namespace SolutionManager
 			bool finished = true;
 			try
 			{
-				Solution solution = LoadSolution(Path.Combine(Application.StartupPath, SolutionFile));
-				string logFolder = Path.Combine(Application.StartupPath, "Log");
+				Solution solution = LoadSolution(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, SolutionFile));
+				string logFolder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Log");
 				foreach (DataBaseInfo db in _DBInfos.Values)
 				{
 					if (!MigrateOne(solution, db, logFolder))
@@ -156,7 +156,7 @@ namespace SolutionManager
 		private void ShowLog(LogInfo log)
 		{
 			ListViewItem item = new ListViewItem(log.LogTime.ToString());
-			item.SubItems.Add(log.Type.ToString());
+			item.SubItems.Add(log.Type == LogType.ERROR ? "错误" : log.Type == LogType.WARN ? "警告" : "提示");
 			item.SubItems.Add(log.TableName);
 			item.SubItems.Add(log.Description);
 			item.SubItems.Add(log.LogFile);
@@ -294,7 +294,7 @@ namespace SolutionManager
 				}
 				Directory.CreateDirectory(logFolder);
 				int dot = action.Method.LastIndexOf('.');
-				Assembly assembly = Assembly.LoadFrom(Path.Combine(Application.StartupPath, action.File));
+				Assembly assembly = Assembly.LoadFrom(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, action.File));
 				Type type = assembly.GetType(action.Method.Substring(0, dot), true);
 				MethodInfo method = type.GetMethod(action.Method.Substring(dot + 1));
 				object target = method.IsStatic ? null : Activator.CreateInstance(type);
