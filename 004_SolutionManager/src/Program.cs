@@ -13,7 +13,10 @@ namespace SolutionManager
 		{
 			Application.EnableVisualStyles();
 			Application.SetCompatibleTextRenderingDefault(false);
-			Application.Run(new frmProgramMain());
+			if (args.Length == 1 && args[0] == "/designer")
+				Application.Run(new frmSolution());
+			else
+				Application.Run(new frmProgramMain());
 		}
 	}
 }

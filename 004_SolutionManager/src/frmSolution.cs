@@ -3,10 +3,6 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Collections.Generic;
-using SolutionCLs;
-using SystemFrameworks;
-using Kingdee.K3.Wizard;
-using ADONETEncap;
 
 namespace SolutionManager
 {
