@@ -115,6 +115,7 @@ namespace Tests
 		{
 			using (frmSolution f = Designer())
 			{
+				Ctl<ComboBox>(f, "comboDBPref").SelectedIndex = 1;
 				BizObject bo = new BizObject { Name = "B", TargetTable = "t_Dst", DelData = 1 };
 				bo.SourceTables.Add(new Table { Name = "t_Src" });
 				bo.Fields.Add(new Field { Name = "FID" });
@@ -126,7 +127,7 @@ namespace Tests
 				string sql = f.GetSql(f.Solution.Nodes);
 				Assert.Contains("DELETE FROM t_Dst", sql);
 				Assert.Contains("INSERT INTO t_Dst (FID, FName)", sql);
-				Assert.Contains("SELECT FID, t_Src.FText FROM KIS_t_Src t_Src", sql);
+				Assert.Contains("SELECT FID, t_Src.FText FROM T3_t_Src t_Src", sql);
 				Assert.Contains("UPDATE t_Dst SET FID = 1", sql);
 				Assert.DoesNotContain("DROP", sql);
 			}

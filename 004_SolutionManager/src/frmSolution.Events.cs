@@ -326,7 +326,7 @@ namespace SolutionManager
 			txtTargetDb.Text = has ? Db("TargetDB").Connectionstring : "";
 			txtStandardDb.Text = has ? Db("StandardDB").Desc : "";
 			m_loading = false;
-			panel1.Enabled = has;
+			panel1.Enabled = has && menuOptMake.Checked;
 			foreach (MenuItem item in new MenuItem[] { menuSoluSave, menuSoluSaveAs, menuSaveAsXml, menuSoluClose, menuSoluImport, mnuEdit, menuTool })
 				item.Enabled = has;
 			foreach (ToolBarButton button in new ToolBarButton[] { tbrSave, tbrClose, tbrUp, tbrDown, tbrRun })
@@ -1203,7 +1203,7 @@ namespace SolutionManager
 					sql.Append(GetSql(((ModuleNode)node).Nodes));
 				else if (node is BizObject)
 					sql.AppendLine(frmUpgrade.GetBizObjectSql(m_solution, (BizObject)node));
-				else if (string.Compare(((Action)node).Type, "SQL", true) == 0)
+				else if (node is Action && string.Compare(((Action)node).Type, "SQL", true) == 0)
 					sql.AppendLine(((Action)node).SqlText);
 			}
 			return sql.ToString();
@@ -1299,8 +1299,6 @@ namespace SolutionManager
 			m_srcLoaded = null;
 			FillVars();
 			RefreshTree(node);
-			if (node == null)
-				ShowObject(null);
 		}
 
 		private void menuOptRun_Click(object sender, EventArgs e)
