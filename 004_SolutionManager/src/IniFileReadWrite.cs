@@ -104,7 +104,7 @@ namespace SolutionManager
 				lines.Add("[" + section + "]");
 				lines.Add(line);
 			}
-			File.WriteAllLines(path, lines.ToArray(), Encoding.UTF8);
+			File.WriteAllLines(path, lines.ToArray(), new UTF8Encoding(false));
 		}
 	}
 }

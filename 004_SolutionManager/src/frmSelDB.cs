@@ -64,6 +64,10 @@ namespace SolutionManager
 		public frmSelDB()
 		{
 			InitializeComponent();
+		}
+
+		private void frmSelDB_Load(object sender, EventArgs e)
+		{
 			this.cboSQLServer.ServerType = ServerType.DataServer;
 			this.cboSQLServer.DomainName = SystemInformation.UserDomainName;
 			this.cboSQLServer.Text = ".";
@@ -201,6 +205,7 @@ namespace SolutionManager
 			this.Name = "frmSelDB";
 			this.StartPosition = FormStartPosition.CenterParent;
 			this.Text = "选择源账套";
+			this.Load += new EventHandler(this.frmSelDB_Load);
 			this.ResumeLayout(false);
 		}
 	}

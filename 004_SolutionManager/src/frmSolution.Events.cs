@@ -1225,9 +1225,9 @@ namespace SolutionManager
 			}
 			try
 			{
-				DBTable stdTable = ReadTable(std.ConnectionString, bo.TargetTable);
+				DBTable stdTable = DBManagerHelper.GetDBTable(std.ConnectionString, bo.TargetTable);
 				foreach (Table t in bo.SourceTables)
-					OperateData.CompareSQLDBTable(src, std, ReadTable(src.ConnectionString, t.Name), stdTable, ref bo);
+					OperateData.CompareSQLDBTable(src, std, DBManagerHelper.GetDBTable(src.ConnectionString, t.Name), stdTable, ref bo);
 				Changed();
 				ShowLog(Log(LogType.RIGHT, bo.Name, "比较完成，字段数 " + bo.Fields.Count));
 			}
@@ -1237,42 +1237,6 @@ namespace SolutionManager
 			}
 		}
 
-		/// <summary>
-		/// 按数据库的列信息（名称、类型、可否为空、默认值、长度）建立表结构。
-		/// </summary>
-		private static DBTable ReadTable(string conn, string name)
-		{
-			KDCommand cmd = new KDCommand(DB.MSSQL);
-			cmd.Connection = new KDConnection(conn, DB.MSSQL);
-			cmd.CommandText = "SELECT name, type, \"notnull\", dflt_value FROM pragma_table_info(?)";
-			KDParameter p = new KDParameter("@name", KDDataType.Varchar, DB.MSSQL);
-			p.Value = name;
-			cmd.Parameters.Add(p);
-			KDDataAdapter da = new KDDataAdapter(DB.MSSQL);
-			da.SelectCommand = cmd;
-			DataTable dt = new DataTable();
-			da.Fill(dt);
-			DBTable table = new DBTable();
-			table.Name = name;
-			foreach (DataRow row in dt.Rows)
-			{
-				string type = row["type"].ToString().ToUpper();
-				int open = type.IndexOf('('), length = 0;
-				if (open > 0)
-					int.TryParse(type.Substring(open + 1).Split(',', ')')[0], out length);
-				DBColumn col = new DBColumn();
-				col.Name = row["name"].ToString();
-				col.DataType = (int)(type.StartsWith("NVARCHAR") ? OleDbType.VarWChar : type.StartsWith("NCHAR") ? OleDbType.WChar
-					: type.StartsWith("VARCHAR") ? OleDbType.VarChar : type.StartsWith("CHAR") ? OleDbType.Char : type.Contains("TEXT") ? OleDbType.LongVarWChar
-					: type.Contains("INT") ? OleDbType.Integer : type.Contains("DATE") ? OleDbType.DBTimeStamp : type.StartsWith("BIT") ? OleDbType.Boolean
-					: type.Contains("REAL") || type.Contains("FLOA") || type.Contains("DOUB") ? OleDbType.Double : OleDbType.Decimal);
-				col.IsAllowNull = Convert.ToInt32(row["notnull"]) == 0;
-				col.DefaultValue = row["dflt_value"] == DBNull.Value ? null : row["dflt_value"].ToString();
-				col.DataLength = length;
-				table.Columns.Add(col);
-			}
-			return table;
-		}
 		#endregion
 
 		#region 视图、选项、帮助、工具栏
