@@ -13,8 +13,7 @@ namespace SolutionManager
 	public class frmSelDB : System.Windows.Forms.Form
 	{
 		private string cnnString = string.Empty;
-		private string serverName = string.Empty;
-		private string dbName = string.Empty;
+		private string dbSrvNameAndDBName = string.Empty;
 		private ServerComboBox cboSQLServer;
 		private Label lblServer;
 		private RadioButton rdoWinAuth;
@@ -42,22 +41,12 @@ namespace SolutionManager
 			get { return cnnString; }
 		}
 
-		public string ServerName
-		{
-			get { return serverName; }
-		}
-
-		public string DBName
-		{
-			get { return dbName; }
-		}
-
 		/// <summary>
 		/// 服务器名::账套数据库名
 		/// </summary>
 		public string DBSrvNameAndDBName
 		{
-			get { return ServerName + "::" + DBName; }
+			get { return dbSrvNameAndDBName; }
 		}
 		#endregion
 
@@ -129,8 +118,7 @@ namespace SolutionManager
 				}
 			}
 			cnnString = connString;
-			serverName = this.cboSQLServer.Text.Trim();
-			dbName = this.txtDBName.Text.Trim();
+			dbSrvNameAndDBName = this.cboSQLServer.Text.Trim() + "::" + this.txtDBName.Text.Trim();
 			DialogResult = DialogResult.OK;
 			Close();
 		}

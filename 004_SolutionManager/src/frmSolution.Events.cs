@@ -1180,7 +1180,7 @@ namespace SolutionManager
 			LogInfoCollection logs = new LogInfoCollection();
 			foreach (Node node in nodes)
 			{
-				if (!frmUpgrade.Run(m_solution, node, src, dst, Path.Combine(Application.StartupPath, "Log"), logs))
+				if (!frmUpgrade.Run(m_solution, node, src, dst, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Log"), logs))
 					break;
 			}
 			foreach (LogInfo log in logs)
