@@ -144,6 +144,44 @@ namespace Tests
             }
         }
 
+        [Fact]
+        public void BrowseButtonPicksAFolderOfTheServerMachine()
+        {
+            string server = TestDb.NewServer();
+            Directory.CreateDirectory(Path.Combine(server, "data"));
+            using (frmDBServer form = new frmDBServer())
+            {
+                form.Show();
+                Field<Control>(form, "cboSQLServer").Text = server;
+                Field<TextBox>(form, "txtSQLUsername").Text = "sa";
+                string drive = null;
+                string[] folders = null;
+                WithDialogs(delegate { Click(form, "btnDataFile_Click"); }, f =>
+                {
+                    // The drive is selected on load; each folder on the way is selected in turn.
+                    TreeView tree = Field<TreeView>(f, "tvDir");
+                    drive = tree.Nodes[0].Text;
+                    TreeNode node = tree.Nodes[0];
+                    foreach (string part in server.Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries))
+                    {
+                        node = node.Nodes.Cast<TreeNode>().First(n => n.Text == part);
+                        tree.SelectedNode = node;
+                    }
+                    folders = node.Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray();
+                    tree.SelectedNode = node.Nodes[0];
+                    Click(f, "btnOK_Click");
+                    return true;
+                });
+                Assert.StartsWith("C:[可用空间", drive);
+                Assert.Equal(new[] { "data" }, folders);
+                // An empty log path takes the data path.
+                string picked = "C:" + server.Replace('/', '\\') + "\\data\\";
+                Assert.Equal(picked, Field<TextBox>(form, "txtDataFilePath").Text);
+                Assert.Equal(picked, Field<TextBox>(form, "txtLogFilePath").Text);
+                form.Hide();
+            }
+        }
+
         private static Solution Shipped()
         {
             return frmUpgrade.LoadSolution(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Solutions", "KICV60.xml"));

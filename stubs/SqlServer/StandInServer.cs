@@ -2,8 +2,10 @@
 // A server is a folder on this machine ("data source=X", relative to the current folder; "." is the
 // current folder) and a database is the file X/<initial catalog>.db ("master" when none is named).
 // Provider, user id, password and Integrated Security are accepted and ignored. Every connection gets
-// one temporary view, sysobjects(name, type), listing each table with type 'U'. Any other T-SQL fails
-// with SQLite's own message.
+// one temporary view, sysobjects(name, type), listing each table with type 'U'. The two procedures that
+// ask about the server machine's disks, master.dbo.xp_fixeddrives and master.dbo.xp_dirtree '<path>',1,
+// are answered from this machine's file system, whose root is drive C. Any other T-SQL fails with
+// SQLite's own message.
 using System;
 using System.Data;
 using System.IO;
@@ -91,7 +93,7 @@ namespace SqlServerStandIn
         public static SqliteCommand Command(SqliteConnection conn, string sql, object[] values)
         {
             SqliteCommand cmd = conn.CreateCommand();
-            cmd.CommandText = sql;
+            cmd.CommandText = DiskQuery(sql, cmd) ?? sql;
             if (values != null)
             {
                 // Positional ? parameters take the values in order.
@@ -101,6 +103,34 @@ namespace SqlServerStandIn
                 }
             }
             return cmd;
+        }
+
+        /// <summary>
+        /// For xp_fixeddrives, a query of one row (drive, MB free) for drive C; for xp_dirtree, one
+        /// row (subdirectory, depth 1) per immediate subfolder of the path, in name order. "C:\tmp\"
+        /// is /tmp/ here. The values go into the command as parameters. Null for any other SQL.
+        /// </summary>
+        private static string DiskQuery(string sql, SqliteCommand cmd)
+        {
+            string text = (sql ?? string.Empty).Trim();
+            string root = Path.GetPathRoot(Path.GetFullPath("."));
+            if (text.StartsWith("master.dbo.xp_fixeddrives", StringComparison.OrdinalIgnoreCase))
+            {
+                cmd.Parameters.Add(new SqliteParameter { Value = new DriveInfo(root).AvailableFreeSpace / (1024 * 1024) });
+                return "SELECT 'C' AS drive, ? AS [MB free]";
+            }
+            if (!text.StartsWith("master.dbo.xp_dirtree", StringComparison.OrdinalIgnoreCase))
+                return null;
+            int first = text.IndexOf('\''), last = text.LastIndexOf('\'');
+            string path = text.Substring(first + 1, last - first - 1).Replace("''", "'");
+            path = path.Substring(path.IndexOf(':') + 1).Replace('\\', Path.DirectorySeparatorChar);
+            string[] dirs = Directory.GetDirectories(Path.Combine(root, path.TrimStart(Path.DirectorySeparatorChar)));
+            Array.Sort(dirs, StringComparer.Ordinal);
+            if (dirs.Length == 0)
+                return "SELECT NULL AS subdirectory, 1 AS depth WHERE 0";
+            foreach (string dir in dirs)
+                cmd.Parameters.Add(new SqliteParameter { Value = Path.GetFileName(dir) });
+            return "WITH t(subdirectory, depth) AS (VALUES " + string.Join(",", Array.ConvertAll(dirs, d => "(?, 1)")) + ") SELECT * FROM t";
         }
     }
 }
