@@ -4,6 +4,8 @@ using System.Collections;
 using System.Data;
 using System.Data.OleDb;
 using System.IO;
+using System.Reflection;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using Kingdee.BOS.SystemFramework;
 using Kingdee.OCM.Solution;
@@ -122,6 +124,40 @@ namespace Tests
             Assert.Throws<KDException>(() => ea.AddColumn("b", KDDataType.kdBlob, "not bytes"));
             Assert.Throws<KDException>(() => ea.AddColumn("n", KDDataType.kdInt32, 1));
             Assert.Throws<KDException>(() => ea.AddColumn("c", KDDataType.NChar, "x"));
+        }
+
+        /// <summary>
+        /// The object as BinaryFormatter loads it from a saved file that holds only the given keys.
+        /// </summary>
+        private static T Saved<T>(params object[] keysAndValues)
+        {
+            SerializationInfo info = new SerializationInfo(typeof(T), new FormatterConverter());
+            for (int i = 0; i < keysAndValues.Length; i += 2) info.AddValue((string)keysAndValues[i], keysAndValues[i + 1]);
+            return (T)Activator.CreateInstance(typeof(T), BindingFlags.Instance | BindingFlags.NonPublic, null, new object[] { info, new StreamingContext() }, null);
+        }
+
+        [Fact]
+        public void PlanSavedWithoutLaterKeysLoadsAsANewPlanAndSavesAgain()
+        {
+            // An older plan: nothing after Mode was written.
+            Solution s = Saved<Solution>("Name", "old", "Creator", "me", "CreateDate", "2020", "Mode", UpGradeMode.SQL);
+            Assert.Equal(new object[] { "1.0", -1, Solution.DBPREF.KISTOAIS }, new object[] { s.Version, s.ComIndex, s.DataBasePref });
+            DBInfo db = Saved<DBInfo>("Name", "SourceDB");
+            Assert.Equal("", db.Connectionstring);
+            s.Database.Add(db);
+            ModuleNode module = Saved<ModuleNode>("Name", "m", "Index", 40000, "nodeType", NodeType.System);
+            Assert.Equal(40000, module.Index);
+            Kingdee.OCM.Solution.Action action = Saved<Kingdee.OCM.Solution.Action>("Type", "SQL");
+            Assert.True(action.Status);
+            Assert.Equal(OnFailStauts.STOP, action.FailStauts);
+            module.Nodes.Add(action);
+            BizObject bo = Saved<BizObject>("Name", "o", "Index", 1);
+            Field field = Saved<Field>("Name", "FID");
+            Assert.Equal(1, field.Status);
+            bo.Fields.Add(field);
+            module.Nodes.Add(bo);
+            s.Nodes.Add(module);
+            new BinaryFormatter().Serialize(new MemoryStream(), s);
         }
 
         [Fact]

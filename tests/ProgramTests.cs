@@ -1,10 +1,12 @@
 extern alias SolutionManager;
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using Kingdee.BOS.SystemFramework;
 using Kingdee.OCM.Solution;
 using SolutionManager::SolutionManager;
 using Xunit;
@@ -178,7 +180,9 @@ namespace Tests
                 string picked = "C:" + server.Replace('/', '\\') + "\\data\\";
                 Assert.Equal(picked, Field<TextBox>(form, "txtDataFilePath").Text);
                 Assert.Equal(picked, Field<TextBox>(form, "txtLogFilePath").Text);
-                form.Hide();
+                // 确定 asks the server whether the picked folder is there, and takes it.
+                Assert.Empty(WithDialogs(delegate { Click(form, "btnOK_Click"); }, f => true));
+                Assert.Equal(DialogResult.OK, form.DialogResult);
             }
         }
 
@@ -243,6 +247,37 @@ namespace Tests
             Assert.Equal(new[] { "MessageBoxForm:" }, seen.ToArray());
             Assert.False(goOn);
             Assert.Equal("币别基础资料交互未完成！", logs[0].Description);
+        }
+
+        [Fact]
+        public void CurrencyDialogStaysOpenUntilTheNewCodesAreDistinct()
+        {
+            string target = TestDb.Create(TestDb.NewServer(), "t", "CREATE TABLE KIS_t_Currency (FCurrencyID INTEGER, FNumber TEXT); INSERT INTO KIS_t_Currency VALUES (1, 'USD01'), (2, 'USD02'), (3, 'RMB');");
+            using (Form form = (Form)Activator.CreateInstance(Type.GetType("KICV60Extention.frmCurrency, KICV60Extention", true)))
+            {
+                // Its list query uses Left(), which the stand-in cannot run: the test lists the rows itself.
+                typeof(Form).GetEvent("Load").RemoveEventHandler(form, Delegate.CreateDelegate(typeof(EventHandler), form, "frmCurrency_Load"));
+                form.GetType().GetProperty("KDConect").SetValue(form, new KDConnectionInfo { ConnectionString = target });
+                DataTable rows = new DataTable();
+                foreach (string col in new[] { "币别ID", "原币别代码", "新币别代码" }) rows.Columns.Add(col);
+                rows.Rows.Add("1", "USD01", "USD");
+                rows.Rows.Add("2", "USD02", "USD");
+                form.Show();
+                Field<DataGridView>(form, "DataGridItem").DataSource = rows;
+                // A code given to an earlier row, then one that the data set has: each is refused,
+                // and the dialog stays open for editing.
+                foreach (string second in new[] { "usd", "RMB" })
+                {
+                    rows.Rows[1][2] = second;
+                    List<string> texts = new List<string>();
+                    WithDialogs(delegate { Field<Button>(form, "btnOK").PerformClick(); }, f => { texts.Add(Field<string>(f, "msgbox_text")); return true; });
+                    Assert.Equal(new[] { "币别代码不能重复。" }, texts.ToArray());
+                    Assert.Equal(DialogResult.None, form.DialogResult);
+                    Assert.True(form.Visible);
+                }
+                Assert.Equal("USD01", OperateData.GetDataTable(target, "SELECT FNumber FROM KIS_t_Currency WHERE FCurrencyID = 1").Rows[0][0]);
+                form.Hide();
+            }
         }
 
         [Fact]

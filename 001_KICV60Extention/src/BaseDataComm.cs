@@ -34,6 +34,7 @@ namespace KICV60Extention
             // afterwards.
             m_hCurrency.ShowDialog();
             statu = m_hCurrency.State;
+            m_hCurrency.Dispose();
             logInfo.TableName = "币别基础资料数据交互";
             // A false State, including closing the form without finishing, logs an error with
             // Stop.

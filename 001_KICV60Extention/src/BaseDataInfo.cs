@@ -82,7 +82,7 @@ namespace KICV60Extention
             catch (Exception ex)
             {
                 logInfo.TableName = "账套版本检查";
-                logInfo.Description = "账套版本检查：源账套不是当前方案支持的KIS账套,不能迁移!";
+                logInfo.Description = "账套版本检查：源账套不是当前方案支持的KIS账套,不能迁移!" + ex.Message;
                 logInfo.Type = LogType.Error;
                 logInfo.FailStatus = OnFailStauts.Stop;
                 logInfos.Add(logInfo);
@@ -143,7 +143,7 @@ namespace KICV60Extention
             catch (Exception ex)
             {
                 logInfo.TableName = "账套版本检查";
-                logInfo.Description = "账套版本检查：源账套不是当前方案支持的KIS账套,不能迁移!";
+                logInfo.Description = "账套版本检查：源账套不是当前方案支持的KIS账套,不能迁移!" + ex.Message;
                 logInfo.Type = LogType.Error;
                 logInfo.FailStatus = OnFailStauts.Stop;
                 logInfos.Add(logInfo);

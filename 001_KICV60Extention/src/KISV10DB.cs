@@ -27,7 +27,7 @@ namespace KICV60Extention
 
             string strSql;
             DataTable dtProperty;
-            string ProductVersion, ProductVersion1;
+            string ProductVersion = "0", ProductVersion1 = "0";
             string strError;
             DataRow dr1;
             string m_strLogFile;
@@ -94,37 +94,6 @@ namespace KICV60Extention
                     }                                                                                                                             
                 }
 
-                // Settings are turned back off in reverse order: the option first, then advanced
-                // options. Failures here are ignored so they cannot hide the result of the
-                // transfer.
-                if (System.Convert.ToInt32(ProductVersion) > 8)
-                {
-                    strSql = " exec sp_configure 'Ad Hoc Distributed Queries',0  " + Environment.NewLine;
-                    strSql = strSql + " reconfigure  " + Environment.NewLine;
-                    strSql = strSql + " exec sp_configure 'show advanced options',0  " + Environment.NewLine;
-                    strSql = strSql + " reconfigure" + Environment.NewLine;
-
-                    try
-                    {
-                        OperateData.ExecuteSqlScript(srcdb, strSql);
-                    }
-                    catch { }
-                }
-
-                if (System.Convert.ToInt32(ProductVersion1) > 8)
-                {
-                    strSql = " exec sp_configure 'Ad Hoc Distributed Queries',0  " + Environment.NewLine;
-                    strSql = strSql + " reconfigure  " + Environment.NewLine;
-                    strSql = strSql + " exec sp_configure 'show advanced options',0  " + Environment.NewLine;
-                    strSql = strSql + " reconfigure" + Environment.NewLine;
-
-                    try
-                    {
-                        OperateData.ExecuteSqlScript(dstdb, strSql);
-                    }
-                    catch { }
-                }
-
                 // Per-table errors are written to an Excel log under this name, and the entry
                 // points to it.
                 if (dtExp.Rows.Count > 0)
@@ -159,6 +128,37 @@ namespace KICV60Extention
             {
                 if (oleConn.State != ConnectionState.Closed)
                     oleConn.Close();
+
+                // Settings are turned back off in reverse order: the option first, then advanced
+                // options, also when the transfer threw after turning them on. Failures here are
+                // ignored so they cannot hide the result of the transfer.
+                if (System.Convert.ToInt32(ProductVersion) > 8)
+                {
+                    strSql = " exec sp_configure 'Ad Hoc Distributed Queries',0  " + Environment.NewLine;
+                    strSql = strSql + " reconfigure  " + Environment.NewLine;
+                    strSql = strSql + " exec sp_configure 'show advanced options',0  " + Environment.NewLine;
+                    strSql = strSql + " reconfigure" + Environment.NewLine;
+
+                    try
+                    {
+                        OperateData.ExecuteSqlScript(srcdb, strSql);
+                    }
+                    catch { }
+                }
+
+                if (System.Convert.ToInt32(ProductVersion1) > 8)
+                {
+                    strSql = " exec sp_configure 'Ad Hoc Distributed Queries',0  " + Environment.NewLine;
+                    strSql = strSql + " reconfigure  " + Environment.NewLine;
+                    strSql = strSql + " exec sp_configure 'show advanced options',0  " + Environment.NewLine;
+                    strSql = strSql + " reconfigure" + Environment.NewLine;
+
+                    try
+                    {
+                        OperateData.ExecuteSqlScript(dstdb, strSql);
+                    }
+                    catch { }
+                }
             }
         }
 

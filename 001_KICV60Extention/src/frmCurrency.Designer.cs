@@ -76,7 +76,7 @@ namespace KICV60Extention
             lblInfo.UseCompatibleTextRendering = true;
             lblInfo.Click += new System.EventHandler(this.label1_Click);
            
-            btnOK.DialogResult = System.Windows.Forms.DialogResult.OK;
+            btnOK.DialogResult = System.Windows.Forms.DialogResult.None;
             btnOK.Location = new System.Drawing.Point(403, 303);
             btnOK.Name = "btnOK";
             btnOK.Size = new System.Drawing.Size(75, 23);

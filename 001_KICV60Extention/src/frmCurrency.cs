@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Data;
 using System.Windows.Forms;
 
 using Kingdee.BOS.SystemFramework;
@@ -90,6 +91,7 @@ namespace KICV60Extention
             try
             {
                 int count = 0;
+                DataTable codes = Kingdee.OCM.Solution.OperateData.GetDataTable(N_KdConFrom, "select FNumber from KIS_t_Currency");
                 for (int i = 0; i < DataGridItem.RowCount; i++)
                 {
                     if (DataGridItem[2, i].Value.ToString().Length > 3)
@@ -104,6 +106,18 @@ namespace KICV60Extention
                         // Only rows whose code differs from the original are counted and written.
                         if (DataGridItem[1, i].Value.ToString() != DataGridItem[2, i].Value.ToString())
                         {
+                            // A new code may be neither a code of the data set nor one given to an
+                            // earlier row; like the database, the test ignores case and trailing blanks.
+                            foreach (DataRow code in codes.Rows)
+                            {
+                                if (string.Compare(code[0].ToString().Trim(), DataGridItem[2, i].Value.ToString().Trim(), true) == 0)
+                                {
+                                    MessageBox.Show(this, "币别代码不能重复。", "金蝶提示", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                                    FState = false;
+                                    return;
+                                }
+                            }
+                            codes.Rows.Add(DataGridItem[2, i].Value.ToString());
                             // Single quotes are doubled so the code stays inside the SQL literal.
                             // Every update goes into one script that runs only after all rows
                             // pass.

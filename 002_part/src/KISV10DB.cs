@@ -25,6 +25,7 @@ public static class KISV10DB
         // The connection exists only to read the table list; the finally block closes it on every
         // path, including when the version probe throws.
         OleDbConnection dbConn = new OleDbConnection();
+        string strNum = "0";
         LogInfoCollection logInfoList = new LogInfoCollection();
 
         LogInfo loginfo = new LogInfo();
@@ -38,15 +39,15 @@ public static class KISV10DB
         {
 
             string strSql = "SELECT SERVERPROPERTY('ProductVersion') AS SqlVersion";
-            DataTable dt = OperateData.GetDataTable(srcdb, strSql);
+            DataTable dt = OperateData.GetDataTable(dstdb, strSql);
             // The major version is the text before the first dot, e.g. "10.50.1600.1" gives 10; a
             // value with no dot makes IndexOf return -1 and Substring throw, which lands in the
             // catch.
-            string strNum = dt.Rows[0]["SqlVersion"].ToString().Trim().Substring(0, dt.Rows[0]["SqlVersion"].ToString().Trim().IndexOf("."));
+            strNum = dt.Rows[0]["SqlVersion"].ToString().Trim().Substring(0, dt.Rows[0]["SqlVersion"].ToString().Trim().IndexOf("."));
 
             // Major versions above 8 get ad hoc distributed queries switched on, because
             // TransTable reads the source through OpenDataSource; 'show advanced options' must be
-            // on first or the second option cannot be set.
+            // on first or the second option cannot be set. The version is the target server's.
             if (Convert.ToInt32(strNum) > 8)
             {
                 strSql = "";
@@ -55,9 +56,9 @@ public static class KISV10DB
                 strSql = strSql + " exec sp_configure 'Ad Hoc Distributed Queries',1  " + Environment.NewLine;
                 strSql = strSql + " reconfigure  " + Environment.NewLine;
 
-                // The settings are changed on the source server, but the SELECT INTO runs against
-                // dstdb, so this only takes effect when both point at the same server instance.
-                OperateData.ExecuteSqlScript(srcdb, strSql);
+                // The settings are changed on the target server, where the SELECT INTO with
+                // OpenDataSource runs.
+                OperateData.ExecuteSqlScript(dstdb, strSql);
             }
 
             dbConn.ConnectionString = srcdb;
@@ -86,18 +87,6 @@ public static class KISV10DB
                         errortable.Rows.Add(newrow);
                     }
                 }
-            }
-
-            // Options are reset in reverse order of enabling. If an exception is thrown earlier,
-            // this step is skipped and the options stay on.
-            if (Convert.ToInt32(strNum) > 8)
-            {
-                strSql = " exec sp_configure 'Ad Hoc Distributed Queries',0  " + Environment.NewLine;
-                strSql = strSql + " reconfigure  " + Environment.NewLine;
-                strSql = strSql + " exec sp_configure 'show advanced options',0  " + Environment.NewLine;
-                strSql = strSql + " reconfigure" + Environment.NewLine;
-
-                OperateData.ExecuteSqlScript(srcdb, strSql);
             }
 
             if (errortable.Rows.Count > 0)
@@ -134,6 +123,22 @@ public static class KISV10DB
         {
             if (dbConn.State != System.Data.ConnectionState.Closed)
                 dbConn.Close();
+
+            // Options are reset in reverse order of enabling, also when an exception was thrown
+            // after they were turned on. A failure here cannot hide the result of the transfer.
+            if (Convert.ToInt32(strNum) > 8)
+            {
+                string strSql = " exec sp_configure 'Ad Hoc Distributed Queries',0  " + Environment.NewLine;
+                strSql = strSql + " reconfigure  " + Environment.NewLine;
+                strSql = strSql + " exec sp_configure 'show advanced options',0  " + Environment.NewLine;
+                strSql = strSql + " reconfigure" + Environment.NewLine;
+
+                try
+                {
+                    OperateData.ExecuteSqlScript(dstdb, strSql);
+                }
+                catch { }
+            }
         }
     }
 

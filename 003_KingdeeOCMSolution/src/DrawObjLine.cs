@@ -138,19 +138,22 @@ namespace Kingdee.OCM.Solution
 					flag = true;
 				}
 			}
-			// Shown here; drawLine then sets it again from whether any picture is visible.
-			this._originPicLeft.Visible = true;
+			// Shown here for a checked node; drawLine then sets it again from whether any picture
+			// is visible.
+			if (this._srcNode.Checked) this._originPicLeft.Visible = true;
 			if (this._srcNode.Checked == true)
 			{
 				if (!flag == true)
 				{					
 					AddAPic(g);
 					flag = true;
+					g.Dispose();
 					return;
 				}
 			}
 
 			OperateOldPic(g , flag);
+			g.Dispose();
 		}
 
 		#region 画线 画一个框
@@ -185,6 +188,7 @@ namespace Kingdee.OCM.Solution
 			drawPen.DashStyle = System.Drawing.Drawing2D.DashStyle.Dash;         
 			g.DrawLine ( drawPen , p1, midPoint );          
 			g.DrawLine ( drawPen , midPoint , p2 );   
+			drawPen.Dispose();
 			bool flag1 = false ;
 			foreach(PictureBox pic in this._picList)
 			{
@@ -278,9 +282,9 @@ namespace Kingdee.OCM.Solution
 					{
 						TreeNode tempNode = (TreeNode)b.Tag;
 
-						// Matched by table text only, not the parent, so the first visible picture
-						// with that table name is hidden.
-						if (tempNode.Text == this._srcNode.Text)
+						// Matched by the "parent.table" name, so a table of the same name under
+						// another parent keeps its picture.
+						if (TableNames == this._srcNode.Parent.Text + "." + this._srcNode.Text)
 						{
 							b.Visible = false;
 							drawLine(g , b ,false );
@@ -317,7 +321,9 @@ namespace Kingdee.OCM.Solution
 				Point midPoint = new Point ( p1.X + this._grpLine.Width/3 , p.Y);
 				g.DrawLine ( drawPen , p1 , midPoint);          
 				g.DrawLine ( drawPen , midPoint ,p);
+				drawPen.Dispose();
 			}				
+			g.Dispose();
 			if (this._picList == null) 
 				return;
 			

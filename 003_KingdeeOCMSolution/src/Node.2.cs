@@ -88,10 +88,9 @@ namespace Kingdee.OCM.Solution
         /// <summary>
         /// Reads each value by the key GetObjectData writes. Renaming a key on one side only breaks
         /// loading of saved plans. Reads run in order, so a read that throws leaves that field and
-        /// every later one at its type default. For reference types that default is null, because
-        /// the field initializers set SourceTables and Fields to null.
+        /// every later one as a new BizObject has them.
         /// </summary>
-        protected BizObject(SerializationInfo info, StreamingContext context)
+        protected BizObject(SerializationInfo info, StreamingContext context) : this()
         {
             SourceTableCollection st = new SourceTableCollection();
             FieldsCollection fs = new FieldsCollection();
@@ -101,7 +100,7 @@ namespace Kingdee.OCM.Solution
             try
             {
                 Name = info.GetString("Name");
-                Index = info.GetInt16("Index");
+                Index = info.GetInt32("Index");
                 MappingType = info.GetString("MappingType");
                 TargetTable = info.GetString("TargetTable");
                 TableRelation = info.GetString("TableRelation");

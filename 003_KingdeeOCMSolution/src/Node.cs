@@ -107,14 +107,14 @@ namespace Kingdee.OCM.Solution
         /// </summary>
         /// <param name="info">序列化信息</param>
         /// <param name="context">上下文信息</param>
-        protected DBInfo(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
+        protected DBInfo(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context) : this()
         {
             //info 指定存储的信息
             try
             {
                 // Keys must match those written by GetObjectData. If a key is missing or a read
                 // fails, the rest are skipped silently, and that field and every later one keep
-                // their defaults.
+                // the values of a new DBInfo.
                 Name = info.GetString("Name");
                 Desc = info.GetString("Desc");
                 Connectionstring = info.GetString("Connectionstring");
@@ -264,7 +264,7 @@ namespace Kingdee.OCM.Solution
         /// </summary>
         /// <param name="info">序列化信息</param>
         /// <param name="context">上下文信息</param>
-        protected ModuleNode(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
+        protected ModuleNode(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context) : this()
         {
             // These locals only supply types to GetValue. They are not fallback values.
             NodeType ISystem = NodeType.System;
@@ -275,9 +275,8 @@ namespace Kingdee.OCM.Solution
             try
             {
                 Name = info.GetString("Name");
-                // Index is written as an int and read with GetInt16, so it must stay within the
-                // 16-bit range to be read back.
-                Index = info.GetInt16("Index");
+                // Index is written and read as an int.
+                Index = info.GetInt32("Index");
                 this.nodeType = (NodeType)info.GetValue("nodeType", ISystem.GetType());
                 this.Nodes = (NodeCollection)info.GetValue("Nodes", nodes.GetType());
                 // The key is "FailStatus" while the field is FailStauts. Both methods must keep
@@ -365,10 +364,11 @@ namespace Kingdee.OCM.Solution
         /// </summary>
         /// <param name="info">序列化信息</param>
         /// <param name="context">上下文信息</param>
-        protected Action(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
+        protected Action(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context) : this()
         {
             // Action does not serialise actionType. After reading, it is always UpGrade, the value
-            // set by the implicit Node() constructor.
+            // set by the Node() constructor. A key that can't be read leaves that field and the
+            // later ones as a new Action has them.
             NodeType ISystem = NodeType.System;
             OnFailStauts iStop = OnFailStauts.SKIP;
 
@@ -379,7 +379,7 @@ namespace Kingdee.OCM.Solution
                 Method = info.GetString("Method");
                 Name = info.GetString("Name");
                 SqlText = info.GetString("SqlText");
-                Index = info.GetInt16("Index");
+                Index = info.GetInt32("Index");
                 this.nodeType = (NodeType)info.GetValue("nodeType", ISystem.GetType());
                 this.FailStauts = (OnFailStauts)info.GetValue("FailStatus", iStop.GetType());
                 this.Status = info.GetBoolean("Status");

@@ -411,11 +411,11 @@ namespace Kingdee.OCM.Solution
             OleDbConnection sqlconnection = new OleDbConnection(connString);
 
             // The connection is opened here and stays open so the returned reader can read from
-            // it.
+            // it; closing the reader closes it.
             sqlconnection.Open();
             sqlcomm.Connection = sqlconnection;
             sqlcomm.CommandText = strSql;
-            dr = sqlcomm.ExecuteReader();
+            dr = sqlcomm.ExecuteReader(CommandBehavior.CloseConnection);
             return dr;
         }
         public static void ExecuteSqlScript(string ConnectionString, string strSql)
@@ -582,9 +582,8 @@ namespace Kingdee.OCM.Solution
                 strsql = "select convert(nvarchar(4),serverproperty('ProductVersion'))";
                 dt = OperateData.GetDataTable(connString, strsql);
                 string strDBVersion = dt.Rows[0][0].ToString();//sql server 版本号
-                // This is a string comparison, so the version text is compared character by
-                // character, not as a number.
-                if (strDBVersion.CompareTo(SQL2000) > 0)
+                // Compared as a version number, so "10.5" comes after "8.00".
+                if (new Version(strDBVersion) > new Version(SQL2000))
                 {
                     strsql = @"EXEC sp_configure 'show advanced options', 1 
 RECONFIGURE

@@ -97,9 +97,9 @@ namespace Kingdee.OCM.Solution
 
         /// <summary>
         /// Reads values by the keys GetObjectData writes. A read that throws leaves the remaining
-        /// fields at their type defaults, including null collections.
+        /// fields as a new plan has them.
         /// </summary>
-        protected Solution(SerializationInfo info, StreamingContext context)
+        protected Solution(SerializationInfo info, StreamingContext context) : this()
         {
             UpGradeMode ugm = UpGradeMode.SQL;
             DBCollection dbs = new DBCollection();

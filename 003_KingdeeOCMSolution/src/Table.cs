@@ -115,10 +115,9 @@ namespace Kingdee.OCM.Solution
         }
         /// <summary>
         /// Keys must match those in GetObjectData. Reads run in order, so a read that throws leaves
-        /// that field and the later ones at their type defaults. In that case FieldSources can be
-        /// null.
+        /// that field and the later ones as a new Field has them.
         /// </summary>
-        protected Field(SerializationInfo info, StreamingContext context)
+        protected Field(SerializationInfo info, StreamingContext context) : this()
         {
             FieldSourceCollection fss = new FieldSourceCollection();
 

@@ -6,6 +6,7 @@ using Kingdee.BOS.OCM.Base.WinUI;
 using System.Data;
 using System.IO;
 using Kingdee.OCM.Solution;
+using Kingdee.BOS.SystemFramework;
 
 
 namespace SolutionManager
@@ -184,14 +185,14 @@ namespace SolutionManager
 				this.cboSQLServer.Focus();
 				return;
 			}
-			// Directory.Exists tests the path on the machine running this dialog.
-			if(!Directory.Exists(this.txtDataFilePath.Text) || this.txtDataFilePath.Text.Length == 0)
+			// The paths are the server's: ServerDirExists asks the server.
+			if(!ServerDirExists(this.txtDataFilePath.Text) || this.txtDataFilePath.Text.Length == 0)
 			{
 				MessageBox.Show("请选择有效的数据文件路径!","系统提示",MessageBoxButtons.OK,MessageBoxIcon.Warning);
                 this.txtDataFilePath.Focus();
 				return;
 			}
-            if (!Directory.Exists(this.txtLogFilePath.Text) || this.txtLogFilePath.Text.Length == 0)
+            if (!ServerDirExists(this.txtLogFilePath.Text) || this.txtLogFilePath.Text.Length == 0)
 			{
 				MessageBox.Show("请选择有效的日志文件路径!","系统提示",MessageBoxButtons.OK,MessageBoxIcon.Warning);
                 this.txtLogFilePath.Focus();
@@ -261,6 +262,33 @@ namespace SolutionManager
 			string serverstring="Provider=SQLOLEDB;data source="+ servername +";" + auth +";";
 			return serverstring;
 		}
+
+		/// <summary>
+		/// Asks the server (xp_fileexist) whether the folder is there. When the server can't be asked,
+		/// e.g. on a bad login that OK's connection test then reports, the path is tested here.
+		/// </summary>
+		private bool ServerDirExists(string path)
+		{
+			KDCommand cmd = new KDCommand(DB.MSSQL);
+			cmd.Connection = new KDConnection(this.GetServer(this.cboSQLServer.Text.Trim(),this.txtSQLUsername.Text.Trim(),this.txtSQLPassword.Text.Trim(),this.rdoWinAuth.Checked) + "initial catalog=master;", DB.MSSQL);
+			cmd.CommandText = "master.dbo.xp_fileexist ?";
+			KDParameter param = new KDParameter("@path", KDDataType.NVarchar, DB.MSSQL);
+			param.Value = path;
+			cmd.Parameters.Add(param);
+			KDDataAdapter da = new KDDataAdapter(DB.MSSQL);
+			da.SelectCommand = cmd;
+			DataTable dt = new DataTable();
+			try
+			{
+				da.Fill(dt);
+			}
+			catch
+			{
+				return Directory.Exists(path);
+			}
+			// The second column is "File is a Directory".
+			return Convert.ToInt32(dt.Rows[0][1]) == 1;
+		}
 		#endregion
 
 		/// <summary>
@@ -326,6 +354,7 @@ namespace SolutionManager
 			catch(System.Exception eErr)
 			{
 				MessageBox.Show(eErr.Message,"系统提示",MessageBoxButtons.OK,MessageBoxIcon.Warning);
+				fDir.Dispose();
 				return;
 			}
 			fDir.ConnString=ConnString;
@@ -334,6 +363,7 @@ namespace SolutionManager
 			{
 				tb.Text = fDir.SelectedPath;
 			}
+			fDir.Dispose();
 		}
 
 		/// <summary>

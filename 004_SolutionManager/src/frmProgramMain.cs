@@ -96,6 +96,7 @@ namespace SolutionManager
 				DBInfos[dbInfo.SrcDBName] = dbInfo;
 				txt_SourceDB.Text = dbInfo.SrcDBName;
 			}
+			dlg.Dispose();
 		}
 
 		private void SelectDestServer()
@@ -112,6 +113,7 @@ namespace SolutionManager
 				// both dialogs were confirmed.
 				txt_DestServer.Text = dlg.ServerName + "::" + dlg.DataFilePath;
 			}
+			dlg.Dispose();
 		}
 
 		/// <summary>
@@ -244,6 +246,7 @@ namespace SolutionManager
 				frm.SQLSrvPath = SQLSrvPath;
 
 				frm.ShowDialog();
+				frm.Dispose();
 			}
 			catch (Exception ex)
 			{

@@ -40,9 +40,9 @@ namespace System.Data.OleDb
             }
         }
 
-        public OleDbDataReader ExecuteReader()
+        public OleDbDataReader ExecuteReader(CommandBehavior behavior)
         {
-            return new OleDbDataReader(Create().ExecuteReader());
+            return new OleDbDataReader(Create().ExecuteReader(behavior));
         }
 
         public void Dispose()

@@ -2,10 +2,10 @@
 // A server is a folder on this machine ("data source=X", relative to the current folder; "." is the
 // current folder) and a database is the file X/<initial catalog>.db ("master" when none is named).
 // Provider, user id, password and Integrated Security are accepted and ignored. Every connection gets
-// one temporary view, sysobjects(name, type), listing each table with type 'U'. The two procedures that
-// ask about the server machine's disks, master.dbo.xp_fixeddrives and master.dbo.xp_dirtree '<path>',1,
-// are answered from this machine's file system, whose root is drive C. Any other T-SQL fails with
-// SQLite's own message.
+// one temporary view, sysobjects(name, type), listing each table with type 'U'. The three procedures
+// that ask about the server machine's disks, master.dbo.xp_fixeddrives, master.dbo.xp_dirtree '<path>',1
+// and master.dbo.xp_fileexist ?, are answered from this machine's file system, whose root is drive C.
+// Any other T-SQL fails with SQLite's own message.
 using System;
 using System.Data;
 using System.IO;
@@ -93,7 +93,7 @@ namespace SqlServerStandIn
         public static SqliteCommand Command(SqliteConnection conn, string sql, object[] values)
         {
             SqliteCommand cmd = conn.CreateCommand();
-            cmd.CommandText = DiskQuery(sql, cmd) ?? sql;
+            cmd.CommandText = DiskQuery(sql, ref values, cmd) ?? sql;
             if (values != null)
             {
                 // Positional ? parameters take the values in order.
@@ -107,10 +107,12 @@ namespace SqlServerStandIn
 
         /// <summary>
         /// For xp_fixeddrives, a query of one row (drive, MB free) for drive C; for xp_dirtree, one
-        /// row (subdirectory, depth 1) per immediate subfolder of the path, in name order. "C:\tmp\"
-        /// is /tmp/ here. The values go into the command as parameters. Null for any other SQL.
+        /// row (subdirectory, depth 1) per immediate subfolder of the path, in name order; for
+        /// xp_fileexist, one row (File Exists, File is a Directory) for the path that is its value.
+        /// "C:\tmp\" is /tmp/ here, and a path without a drive is taken from the current folder, as
+        /// the server folders are. The values go into the command as parameters. Null for any other SQL.
         /// </summary>
-        private static string DiskQuery(string sql, SqliteCommand cmd)
+        private static string DiskQuery(string sql, ref object[] values, SqliteCommand cmd)
         {
             string text = (sql ?? string.Empty).Trim();
             string root = Path.GetPathRoot(Path.GetFullPath("."));
@@ -119,18 +121,32 @@ namespace SqlServerStandIn
                 cmd.Parameters.Add(new SqliteParameter { Value = new DriveInfo(root).AvailableFreeSpace / (1024 * 1024) });
                 return "SELECT 'C' AS drive, ? AS [MB free]";
             }
+            if (text.StartsWith("master.dbo.xp_fileexist", StringComparison.OrdinalIgnoreCase))
+            {
+                string file = LocalPath((string)values[0], root);
+                values = null;
+                cmd.Parameters.Add(new SqliteParameter { Value = File.Exists(file) ? 1 : 0 });
+                cmd.Parameters.Add(new SqliteParameter { Value = Directory.Exists(file) ? 1 : 0 });
+                return "SELECT ? AS [File Exists], ? AS [File is a Directory]";
+            }
             if (!text.StartsWith("master.dbo.xp_dirtree", StringComparison.OrdinalIgnoreCase))
                 return null;
             int first = text.IndexOf('\''), last = text.LastIndexOf('\'');
             string path = text.Substring(first + 1, last - first - 1).Replace("''", "'");
-            path = path.Substring(path.IndexOf(':') + 1).Replace('\\', Path.DirectorySeparatorChar);
-            string[] dirs = Directory.GetDirectories(Path.Combine(root, path.TrimStart(Path.DirectorySeparatorChar)));
+            string[] dirs = Directory.GetDirectories(LocalPath(path, root));
             Array.Sort(dirs, StringComparer.Ordinal);
             if (dirs.Length == 0)
                 return "SELECT NULL AS subdirectory, 1 AS depth WHERE 0";
             foreach (string dir in dirs)
                 cmd.Parameters.Add(new SqliteParameter { Value = Path.GetFileName(dir) });
             return "WITH t(subdirectory, depth) AS (VALUES " + string.Join(",", Array.ConvertAll(dirs, d => "(?, 1)")) + ") SELECT * FROM t";
+        }
+
+        private static string LocalPath(string path, string root)
+        {
+            int colon = path.IndexOf(':');
+            path = path.Substring(colon + 1).Replace('\\', Path.DirectorySeparatorChar);
+            return colon < 0 ? path : Path.Combine(root, path.TrimStart(Path.DirectorySeparatorChar));
         }
     }
 }
