@@ -30,8 +30,6 @@ namespace KICV60Extention
             LogInfoCollection logInfos = new LogInfoCollection();
             N_StrLogFileName = "CheckFaDate.xls";
 
-            String strsql = string.Empty;
-            String strResult = string.Empty;
             // Created only so the finally block has something to dispose.
             DataTable oTable = new DataTable();
             try

@@ -35,7 +35,7 @@ namespace KICV60Extention
                 logInfos = null;
                 return logInfos;
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 logInfo.Description = "KIS账套中无计时计件工资数据，迁移成功！";
                 logInfo.Type = LogType.Message;

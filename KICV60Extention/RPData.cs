@@ -33,14 +33,8 @@ namespace KICV60Extention
             LogInfoCollection logInfos = new LogInfoCollection();
             N_StrLogFileName = "CheckRPNoItem.xls";
 
-            string strsql;
-            string strResult;
-            DataTable oTable;
-
             try
             {
-                strsql = "";
-                strResult = "";
                 // The collection is replaced with null, so callers receive null and the catch
                 // entry is reached only on an exception.
                 logInfos = null;
@@ -69,14 +63,8 @@ namespace KICV60Extention
             LogInfoCollection logInfos = new LogInfoCollection();
             N_StrLogFileName = "CheckRPFinish.xls";
 
-            string strsql;
-            string strResult;
-            DataTable oTable;
-
             try
             {
-                strsql = "";
-                strResult = "";
                 // The collection is replaced with null, so callers receive null.
                 logInfos = null;
                 return logInfos;
@@ -110,14 +98,8 @@ namespace KICV60Extention
             LogInfoCollection logInfos = new LogInfoCollection();
             N_StrLogFileName = "CheckRPBill.xls";
 
-            string strsql;
-            string strResult;
-            DataTable oTable;
-
             try
             {
-                strsql = "";
-                strResult = "";
                 // The collection is replaced with null, so callers receive null.
                 logInfos = null;
                 return logInfos;

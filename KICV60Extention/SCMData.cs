@@ -49,17 +49,8 @@ public class SCMData
         LogInfoCollection N_LogInfos = new LogInfoCollection();
         this.N_StrLogFileName = "CheckCGRK.xls";
 
-        string N_StrSQL;
-        string N_strCheck;
-        string N_strResult;
-        DataTable N_DataTable, N_DataTable2;
-
         try
         {
-            N_strCheck = "";
-            N_strResult = "";
-
-
             #region CheckCGRK.sql
 
             // This check returns null rather than a collection, so callers must handle a null
@@ -107,17 +98,8 @@ public class SCMData
         LogInfoCollection N_LogInfos = new LogInfoCollection();
         this.N_StrLogFileName = "CheckZGRK.xls";
 
-        string N_StrSQL;
-        string N_strCheck;
-        string N_strResult;
-        DataTable N_DataTable, N_DataTable2;
-
         try
         {
-            N_strCheck = "";
-            N_strResult = "";
-
-
             #region CheckZGRK.sql
 
             N_LogInfos = null; 
@@ -157,18 +139,8 @@ public class SCMData
         LogInfoCollection N_LogInfos = new LogInfoCollection();
         this.N_StrLogFileName = "CheckXSCK.xls";
 
-        string N_StrSQL;
-        string N_strCheck;
-        string N_strResult;
-        DataTable N_DataTable, N_DataTable2;
-
-
         try
         {
-            N_strCheck = "";
-            N_strResult = "";
-
-
             #region CheckXSCK.sql
 
             N_LogInfos = null; 
@@ -207,17 +179,8 @@ public class SCMData
         LogInfoCollection N_LogInfos = new LogInfoCollection();
         this.N_StrLogFileName = "CheckWXSCK.xls";
 
-        string N_StrSQL;
-        string N_strCheck;
-        string N_strResult;
-        DataTable N_DataTable, N_DataTable2;
-
         try
         {
-            N_strCheck = "";
-            N_strResult = "";
-
-
             #region CheckWXSCK.sql
 
             N_LogInfos = null;
@@ -257,15 +220,8 @@ public class SCMData
         LogInfoCollection N_LogInfos = new LogInfoCollection();
         this.N_StrLogFileName = "CheckPYRK.xls";
 
-        string N_StrSQL;
-        string N_strCheck;
-        string N_strResult;
-        DataTable N_DataTable, N_DataTable2;
         try
         {
-            N_strCheck = "";
-            N_strResult = "";
-
             #region CheckPYRK.sql
 
             N_LogInfos = null; 
@@ -302,16 +258,8 @@ public class SCMData
         LogInfoCollection N_LogInfos = new LogInfoCollection();
         this.N_StrLogFileName = "CheckQTRK.xls";
 
-        string N_StrSQL;
-        string N_strCheck;
-        string N_strResult;
-        DataTable N_DataTable, N_DataTable2;
         try
         {
-            N_strCheck = "";
-            N_strResult = "";
-
-
             #region CheckQTRK.sql
 
             N_LogInfos = null; 
@@ -349,16 +297,8 @@ public class SCMData
         LogInfoCollection N_LogInfos = new LogInfoCollection();
         this.N_StrLogFileName = "CheckQTCK.xls";
 
-        string N_StrSQL;
-        string N_strCheck;
-        string N_strResult;
-        DataTable N_DataTable, N_DataTable2;
         try
         {
-            N_strCheck = "";
-            N_strResult = "";
-
-
             #region CheckQTCK.sql
 
             N_LogInfos = null; 
@@ -397,16 +337,8 @@ public class SCMData
         LogInfoCollection N_LogInfos = new LogInfoCollection();
         this.N_StrLogFileName = "CheckSXDB.xls";
 
-        string N_StrSQL;
-        string N_strCheck;
-        string N_strResult;
-        DataTable N_DataTable, N_DataTable2;
-
         try
         {
-            N_strCheck = "";
-            N_strResult = "";
-
             #region CheckSXDB.sql
 
             N_LogInfos = null;
@@ -444,17 +376,8 @@ public class SCMData
         LogInfoCollection N_LogInfos = new LogInfoCollection();
         this.N_StrLogFileName = "CheckXSDB.xls";
 
-        string N_StrSQL;
-        string N_strCheck;
-        string N_strResult;
-        DataTable N_DataTable, N_DataTable2;
-
         try
         {
-            N_strCheck = "";
-            N_strResult = "";
-
-
             #region CheckXSDB.sql
 
             N_LogInfos = null; 
@@ -492,17 +415,8 @@ public class SCMData
         LogInfoCollection N_LogInfos = new LogInfoCollection();
         this.N_StrLogFileName = "CheckXXDB.xls";
 
-        string N_StrSQL;
-        string N_strCheck;
-        string N_strResult;
-        DataTable N_DataTable, N_DataTable2;
-
         try
         {
-            N_strCheck = "";
-            N_strResult = "";
-
-
             #region CheckXXDB.sql
 
             N_LogInfos = null;
@@ -545,16 +459,8 @@ public class SCMData
         LogInfoCollection N_LogInfos = new LogInfoCollection();
         this.N_StrLogFileName = "CheckSCLL.xls";
 
-        string N_StrSQL;
-        string N_strCheck;
-        string N_strResult;
-        DataTable N_DataTable, N_DataTable2;
         try
         {
-            N_strCheck = "";
-            N_strResult = "";
-
-
             #region CheckSCLL.sql
 
             N_LogInfos = null;
@@ -593,16 +499,8 @@ public class SCMData
         LogInfoCollection N_LogInfos = new LogInfoCollection();
         this.N_StrLogFileName = "CheckPKSH.xls";
 
-        string N_StrSQL;
-        string N_strCheck;
-        string N_strResult;
-        DataTable N_DataTable, N_DataTable2;
         try
         {
-            N_strCheck = "";
-            N_strResult = "";
-
-
             #region CheckPKSH.sql
 
             N_LogInfos = null; 
@@ -645,16 +543,8 @@ public class SCMData
         LogInfoCollection N_LogInfos = new LogInfoCollection();
         this.N_StrLogFileName = "CheckCX.xls";
 
-        string N_StrSQL;
-        string N_strCheck;
-        string N_strResult;
-        DataTable N_DataTable, N_DataTable2;
         try
         {
-            N_strCheck = "";
-            N_strResult = "";
-
-
             #region CheckCX.sql
 
             N_LogInfos = null; 
@@ -692,14 +582,8 @@ public class SCMData
         LogInfoCollection N_LogInfos = new LogInfoCollection();
         this.N_StrLogFileName = "CheckZZ.xls";
 
-        string N_StrSQL;
-        string N_strCheck;
-        string N_strResult;
-        DataTable N_DataTable, N_DataTable2;
         try
         {
-            N_strCheck = "";
-            N_strResult = "";
             // Order matters: the current-period check runs first, then the zero-quantity cleanup,
             // then the initialisation check. Each step's first entry must be Information before
             // the next step runs, so the cleanup delete never runs while current-period documents
@@ -754,13 +638,11 @@ public class SCMData
 
         string N_StrSQL;
         string N_strCheck;
-        string N_strResult;
-        DataTable N_DataTable, N_DataTable2;
+        DataTable N_DataTable;
 
         try
         {
             N_StrSQL = "";
-            N_strResult = "";
 
             // The cutoff date is built by string concatenation of the IC CurrentYear and
             // CurrentPeriod profile values, so the period is not zero-padded. The comparison
@@ -835,7 +717,6 @@ public class SCMData
             string N_strCheck;
 
             string N_StrSQL = "";
-            string N_strResult = "";
             // The script first deletes batch rows for the current IC year and period, then looks
             // for leftover zero-quantity rows with a nonzero amount. The delete must come first so
             // rows whose group already nets to zero are not reported. set nocount on keeps the
@@ -945,13 +826,11 @@ public class SCMData
 
         string N_StrSQL;
         string N_strCheck;
-        string N_strResult;
-        DataTable N_DataTable, N_DataTable2;
+        DataTable N_DataTable;
 
         try
         {
             N_StrSQL = "";
-            N_strResult = "";
 
             // Initialisation counts as not finished only when an IC 'ICClosed' profile row exists
             // with FValue 0. If the row is absent, the check passes.

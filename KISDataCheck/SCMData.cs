@@ -44,7 +44,7 @@ public class SCMData
 
         N_StrLogFileName = "CheckCGRK.xls";
         string StrTableName, StrSql, StrValue;
-        DataTable Rs; DataTable ua;
+        DataTable Rs;
         try
         {
 
@@ -138,7 +138,7 @@ public class SCMData
 
         N_StrLogFileName = "CheckZGRK.xls";
         string StrTableName, StrSql, StrValue;
-        DataTable Rs; DataTable ua;
+        DataTable Rs;
         try
         {
 
@@ -239,7 +239,7 @@ public class SCMData
 
         N_StrLogFileName = "CheckXSCK.xls";
         string StrTableName, StrSql, StrValue;
-        DataTable Rs; DataTable ua;
+        DataTable Rs;
         try
         {
 
@@ -321,7 +321,7 @@ public class SCMData
 
         N_StrLogFileName = "CheckWXSCK.xls";
         string StrTableName, StrSql, StrValue;
-        DataTable Rs; DataTable ua;
+        DataTable Rs;
         try
         {
 
@@ -413,7 +413,7 @@ public class SCMData
 
         N_StrLogFileName = "CheckPYRK.xls";
         string StrTableName, StrSql, StrValue;
-        DataTable Rs; DataTable ua;
+        DataTable Rs;
         try
         {
 
@@ -490,7 +490,7 @@ public class SCMData
 
         N_StrLogFileName = "CheckQTRK.xls";
         string StrTableName, StrSql, StrValue;
-        DataTable Rs; DataTable ua;
+        DataTable Rs;
         try
         {
 
@@ -567,7 +567,7 @@ public class SCMData
 
         N_StrLogFileName = "CheckQTCK.xls";
         string StrTableName, StrSql, StrValue;
-        DataTable Rs; DataTable ua;
+        DataTable Rs;
         try
         {
 
@@ -645,7 +645,7 @@ public class SCMData
 
         N_StrLogFileName = "CheckSXDB.xls";
         string StrTableName, StrSql, StrValue;
-        DataTable Rs; DataTable ua;
+        DataTable Rs;
         try
         {
 
@@ -726,7 +726,7 @@ public class SCMData
 
         N_StrLogFileName = "CheckXSDB.xls";
         string StrTableName, StrSql, StrValue;
-        DataTable Rs; DataTable ua;
+        DataTable Rs;
         try
         {
 
@@ -807,7 +807,7 @@ public class SCMData
 
         N_StrLogFileName = "CheckXXDB.xls";
         string StrTableName, StrSql, StrValue;
-        DataTable Rs; DataTable ua;
+        DataTable Rs;
         try
         {
 
@@ -886,7 +886,7 @@ public class SCMData
 
         N_StrLogFileName = "CheckSCLL.xls";
         string StrTableName, StrSql, StrValue;
-        DataTable Rs; DataTable ua;
+        DataTable Rs;
         try
         {
 
@@ -966,7 +966,7 @@ public class SCMData
 
         N_StrLogFileName = "CheckPKSH.xls";
         string StrTableName, StrSql, StrValue;
-        DataTable Rs; DataTable ua;
+        DataTable Rs;
         try
         {
 
@@ -1044,7 +1044,7 @@ public class SCMData
 
         N_StrLogFileName = "CheckCX.xls";
         string StrTableName, StrSql, StrValue;
-        DataTable Rs; DataTable ua;
+        DataTable Rs;
         try
         {
 
@@ -1124,7 +1124,7 @@ public class SCMData
 
         N_StrLogFileName = "CheckZZ.xls";
         string StrTableName, StrSql, StrValue;
-        DataTable Rs; DataTable ua;
+        DataTable Rs;
         try
         {
 

@@ -92,11 +92,6 @@ namespace Kingdee.OCM.Solution
         /// </summary>
         protected BizObject(SerializationInfo info, StreamingContext context) : this()
         {
-            SourceTableCollection st = new SourceTableCollection();
-            FieldsCollection fs = new FieldsCollection();
-            NodeType nt = NodeType.System;
-            OnFailStauts os = OnFailStauts.SKIP;
-
             try
             {
                 Name = info.GetString("Name");
@@ -104,19 +99,19 @@ namespace Kingdee.OCM.Solution
                 MappingType = info.GetString("MappingType");
                 TargetTable = info.GetString("TargetTable");
                 TableRelation = info.GetString("TableRelation");
-                SourceTables = (SourceTableCollection)info.GetValue("SourceTables", st.GetType());
-                Fields = (FieldsCollection)info.GetValue("Fields", fs.GetType());
+                SourceTables = (SourceTableCollection)info.GetValue("SourceTables", typeof(SourceTableCollection));
+                Fields = (FieldsCollection)info.GetValue("Fields", typeof(FieldsCollection));
                 Status = info.GetBoolean("Status");
-                DelData = (int)info.GetInt16("DelData");
-                nodeType = (NodeType)info.GetValue("nodeType", nt.GetType());
+                DelData = info.GetInt16("DelData");
+                nodeType = (NodeType)info.GetValue("nodeType", typeof(NodeType));
                 // The key is spelled "FailStatus" while the field is FailStauts. Keep the key as
                 // it is so saved plans still load.
-                FailStauts = (OnFailStauts)info.GetValue("FailStatus", os.GetType());
-                IDENTITY_INSERT = (int)info.GetInt16("IDENTITY_INSERT");
-                DisableTrigger = (int)info.GetInt16("DisableTrigger");
+                FailStauts = (OnFailStauts)info.GetValue("FailStatus", typeof(OnFailStauts));
+                IDENTITY_INSERT = info.GetInt16("IDENTITY_INSERT");
+                DisableTrigger = info.GetInt16("DisableTrigger");
                 DelFilter = info.GetString("DelFilter");
             }
-            catch (Exception ex)
+            catch (Exception)
             {
             }
         }

@@ -11,7 +11,7 @@ namespace Kingdee.OCM.Solution
         /// Get-only by index. The cast throws if a non-DBInfo item was added through the IList
         /// interface.
         /// </summary>
-        public new DBInfo this[int index]
+        public DBInfo this[int index]
         {
             get
             {

@@ -7,7 +7,7 @@ namespace Kingdee.OCM.Solution
     [Serializable]
     public class MacCollection : CollectionBase
     {
-        public new Macro this[int index]
+        public Macro this[int index]
         {
             get
             {

@@ -266,23 +266,17 @@ namespace Kingdee.OCM.Solution
         /// <param name="context">上下文信息</param>
         protected ModuleNode(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context) : this()
         {
-            // These locals only supply types to GetValue. They are not fallback values.
-            NodeType ISystem = NodeType.System;
-            OnFailStauts iStop = OnFailStauts.SKIP;
-            NodeCollection nodes = new NodeCollection();
-            ActionType actionTypeUpGrade = ActionType.UpGrade;
-
             try
             {
                 Name = info.GetString("Name");
                 // Index is written and read as an int.
                 Index = info.GetInt32("Index");
-                this.nodeType = (NodeType)info.GetValue("nodeType", ISystem.GetType());
-                this.Nodes = (NodeCollection)info.GetValue("Nodes", nodes.GetType());
+                this.nodeType = (NodeType)info.GetValue("nodeType", typeof(NodeType));
+                this.Nodes = (NodeCollection)info.GetValue("Nodes", typeof(NodeCollection));
                 // The key is "FailStatus" while the field is FailStauts. Both methods must keep
                 // the same key, or saved plans lose this value.
-                this.FailStauts = (OnFailStauts)info.GetValue("FailStatus", iStop.GetType());
-                this.actionType = (ActionType)info.GetValue("actionType", actionTypeUpGrade.GetType());
+                this.FailStauts = (OnFailStauts)info.GetValue("FailStatus", typeof(OnFailStauts));
+                this.actionType = (ActionType)info.GetValue("actionType", typeof(ActionType));
             }
             catch (Exception)
             {
@@ -369,8 +363,6 @@ namespace Kingdee.OCM.Solution
             // Action does not serialise actionType. After reading, it is always UpGrade, the value
             // set by the Node() constructor. A key that can't be read leaves that field and the
             // later ones as a new Action has them.
-            NodeType ISystem = NodeType.System;
-            OnFailStauts iStop = OnFailStauts.SKIP;
 
             try
             {
@@ -380,8 +372,8 @@ namespace Kingdee.OCM.Solution
                 Name = info.GetString("Name");
                 SqlText = info.GetString("SqlText");
                 Index = info.GetInt32("Index");
-                this.nodeType = (NodeType)info.GetValue("nodeType", ISystem.GetType());
-                this.FailStauts = (OnFailStauts)info.GetValue("FailStatus", iStop.GetType());
+                this.nodeType = (NodeType)info.GetValue("nodeType", typeof(NodeType));
+                this.FailStauts = (OnFailStauts)info.GetValue("FailStatus", typeof(OnFailStauts));
                 this.Status = info.GetBoolean("Status");
                 this.ConnString = info.GetString("ConnString");
             }

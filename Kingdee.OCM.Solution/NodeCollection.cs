@@ -7,7 +7,7 @@ namespace Kingdee.OCM.Solution
     [Serializable]
     public class NodeCollection : CollectionBase
     {
-        public new Node this[int index]
+        public Node this[int index]
         {
             get
             {

@@ -18,8 +18,8 @@ namespace Kingdee.OCM.Solution
     public class OperateData
     {
         /// <summary>
-        /// Compared as text with the server's ProductVersion in CreateK3DB. Only servers whose
-        /// version text sorts after this value run the sp_configure step.
+        /// Compared as a version number with the server's ProductVersion in CreateK3DB. Only servers
+        /// of a later version run the sp_configure step.
         /// </summary>
         private const string SQL2000 = "8.00";
 

@@ -101,23 +101,16 @@ namespace Kingdee.OCM.Solution
         /// </summary>
         protected Solution(SerializationInfo info, StreamingContext context) : this()
         {
-            UpGradeMode ugm = UpGradeMode.SQL;
-            DBCollection dbs = new DBCollection();
-            VarCollection vars = new VarCollection();
-            MacCollection macs = new MacCollection();
-            NodeCollection madus = new NodeCollection();
-
-
             try
             {
                 Name = info.GetString("Name");
                 Creator = info.GetString("Creator");
                 CreateDate = info.GetString("CreateDate");
-                Mode = (UpGradeMode)info.GetValue("Mode", ugm.GetType());
-                Database = (DBCollection)info.GetValue("Database", dbs.GetType());
-                Variables = (VarCollection)info.GetValue("Variables", vars.GetType());
-                Macros = (MacCollection)info.GetValue("Macros", macs.GetType());
-                Nodes = (NodeCollection)info.GetValue("Nodes", madus.GetType());
+                Mode = (UpGradeMode)info.GetValue("Mode", typeof(UpGradeMode));
+                Database = (DBCollection)info.GetValue("Database", typeof(DBCollection));
+                Variables = (VarCollection)info.GetValue("Variables", typeof(VarCollection));
+                Macros = (MacCollection)info.GetValue("Macros", typeof(MacCollection));
+                Nodes = (NodeCollection)info.GetValue("Nodes", typeof(NodeCollection));
                 Version = info.GetString("Version");
                 ComIndex = info.GetInt32("ComIndex");
                 // An empty saved name falls back to KISTOAIS. Any other name must match a DBPREF
@@ -132,10 +125,10 @@ namespace Kingdee.OCM.Solution
                     DataBasePref = (DBPREF)Enum.Parse(typeof(DBPREF), info.GetString("DataBasePref"));
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                // This runs after any failed read. It replaces a Version already read at 288
-                // whenever a later read, such as ComIndex or DataBasePref, throws.
+                // This runs after any failed read. It replaces a Version already read whenever a
+                // later read, such as ComIndex or DataBasePref, throws.
                 Version = "1.0";
             }
         }

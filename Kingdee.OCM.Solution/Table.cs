@@ -119,8 +119,6 @@ namespace Kingdee.OCM.Solution
         /// </summary>
         protected Field(SerializationInfo info, StreamingContext context) : this()
         {
-            FieldSourceCollection fss = new FieldSourceCollection();
-
             try
             {
                 Name = info.GetString("Name");
@@ -130,13 +128,13 @@ namespace Kingdee.OCM.Solution
                 Sql = info.GetString("Sql");
                 MappingRule = info.GetString("MappingRule");
                 SqlFilter = info.GetString("SqlFilter");
-                FieldSources = (FieldSourceCollection)info.GetValue("FieldSources", fss.GetType());
+                FieldSources = (FieldSourceCollection)info.GetValue("FieldSources", typeof(FieldSourceCollection));
                 // Read as Int32 to match the int written by GetObjectData.
-                Status = (int)info.GetInt32("Status");
+                Status = info.GetInt32("Status");
                 Nullable = info.GetBoolean("Nullable");
                 DataType = info.GetString("DataType");
             }
-            catch (Exception ex)
+            catch (Exception)
             {
             }
         }

@@ -8,7 +8,7 @@ namespace Kingdee.OCM.Solution
     public class VarCollection : CollectionBase
     {
 
-        public new Variable this[int index]
+        public Variable this[int index]
         {
             get
             {

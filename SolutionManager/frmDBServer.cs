@@ -349,7 +349,7 @@ namespace SolutionManager
 			try
 			{
 				string strSql = "master.dbo.xp_fixeddrives";
-				System.Data.DataTable tb2 = OperateData.GetDataTable(ConnString, strSql);
+				OperateData.GetDataTable(ConnString, strSql);
 			}
 			catch(System.Exception eErr)
 			{

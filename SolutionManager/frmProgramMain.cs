@@ -231,7 +231,7 @@ namespace SolutionManager
 				}
 				if (!bFindHandler)
 				{
-					DialogResult rsWarning = MessageBox.Show(this, "迁移失败!\r\n\r\n源账套不在本迁移工具支持范围内，或配置文件有错误，请重新选择源账套。", "金蝶提示", MessageBoxButtons.OK, MessageBoxIcon.Error);
+					MessageBox.Show(this, "迁移失败!\r\n\r\n源账套不在本迁移工具支持范围内，或配置文件有错误，请重新选择源账套。", "金蝶提示", MessageBoxButtons.OK, MessageBoxIcon.Error);
 					return;
 				}
 

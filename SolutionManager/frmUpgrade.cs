@@ -202,7 +202,7 @@ namespace SolutionManager
 		/// </summary>
 		public static string GetBizObjectSql(Solution solution, BizObject bo)
 		{
-			string prefix = ((Solution.TABLEPREF)(int)solution.DataBasePref).ToString();
+			string prefix = ((Solution.TABLEPREF)solution.DataBasePref).ToString();
 			StringBuilder sql = new StringBuilder();
 			if (bo.DisableTrigger != 0)
 				sql.AppendLine("ALTER TABLE " + bo.TargetTable + " DISABLE TRIGGER ALL");
