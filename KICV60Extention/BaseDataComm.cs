@@ -28,17 +28,17 @@ namespace KICV60Extention
             m_hCurrency.KDConect = N_KdConFrom;
 
             LogInfo logInfo = new LogInfo();
-            bool statu;
+            bool state;
             LogInfoCollection logInfos = new LogInfoCollection();
             // Blocks until the user closes the mapping form. The result is read from its State
             // afterwards.
             m_hCurrency.ShowDialog();
-            statu = m_hCurrency.State;
+            state = m_hCurrency.State;
             m_hCurrency.Dispose();
             logInfo.TableName = "币别基础资料数据交互";
             // A false State, including closing the form without finishing, logs an error with
             // Stop.
-            if (statu)
+            if (state)
             {
                 logInfo.Description = "币别基础资料交互完成！";
                 logInfo.Type = LogType.Message;

@@ -42,20 +42,20 @@ namespace KICV60Extention
                 //增加判断教学版账套
 
                 string strSql = "";
-                string VesionKick = "";
+                string version = "";
                 //判断是否是KIS账套
                 strSql = "select FValue from t_SystemProfile where FCategory = 'base' and FKey = 'ServicePack' ";
-                DataTable dtTime = OperateData.GetDataTable(N_KdConFrom, strSql);
+                DataTable dtVersion = OperateData.GetDataTable(N_KdConFrom, strSql);
                 logInfo.TableName = "账套版本检查";
-                if (dtTime.Rows.Count > 0)
+                if (dtVersion.Rows.Count > 0)
                 {
                     // Only the first six characters are compared, so any "1.0.08..." value passes.
                     // A trimmed value shorter than six characters throws, and the catch then
                     // reports an unsupported data set.
-                    VesionKick = dtTime.Rows[0]["FValue"].ToString().Trim().Substring(0, 6);
+                    version = dtVersion.Rows[0]["FValue"].ToString().Trim().Substring(0, 6);
 
                     //教学版增加
-                    if (VesionKick == "1.0.08")
+                    if (version == "1.0.08")
                     {
                         logInfo.Description = "源账套当前的版本是：KIS商贸版6.0";
                         logInfo.Type = LogType.Message;
@@ -75,7 +75,7 @@ namespace KICV60Extention
                     logInfo.Type = LogType.Error;
                     logInfo.FailStatus = OnFailStauts.Stop;
                 }
-                dtTime.Dispose();
+                dtVersion.Dispose();
                 logInfos.Add(logInfo);
                 return logInfos;
             }
@@ -108,17 +108,17 @@ namespace KICV60Extention
                 //增加判断教学版账套
 
                 string strSql = "";
-                string VesionKick = "";
+                string version = "";
                 //判断是否是KIS账套
                 strSql = "select FValue from t_SystemProfile where FCategory = 'base' and FKey = 'ServicePack' ";
-                DataTable dtTime = OperateData.GetDataTable(N_KdConFrom, strSql);
+                DataTable dtVersion = OperateData.GetDataTable(N_KdConFrom, strSql);
                 logInfo.TableName = "账套版本检查";
-                if (dtTime.Rows.Count > 0)
+                if (dtVersion.Rows.Count > 0)
                 {
-                    VesionKick = dtTime.Rows[0]["FValue"].ToString().Trim();
+                    version = dtVersion.Rows[0]["FValue"].ToString().Trim();
 
                     //教学版增加
-                    if (VesionKick == "1.0.08.00")
+                    if (version == "1.0.08.00")
                     {
                         logInfo.Description = "源账套当前的版本是：KIS商贸版6.0";
                         logInfo.Type = LogType.Message;
@@ -136,7 +136,7 @@ namespace KICV60Extention
                     logInfo.Type = LogType.Error;
                     logInfo.FailStatus = OnFailStauts.Stop;
                 }
-                dtTime.Dispose();
+                dtVersion.Dispose();
                 logInfos.Add(logInfo);
                 return logInfos;
             }

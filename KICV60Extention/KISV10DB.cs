@@ -27,9 +27,9 @@ namespace KICV60Extention
 
             string strSql;
             DataTable dtProperty;
-            string ProductVersion = "0", ProductVersion1 = "0";
+            string srcVersion = "0", dstVersion = "0";
             string strError;
-            DataRow dr1;
+            DataRow newrow;
             string m_strLogFile;
 
             try
@@ -38,11 +38,11 @@ namespace KICV60Extention
                 // "10.50.1600.1" gives 10.
                 strSql = "SELECT SERVERPROPERTY('ProductVersion') AS SqlVersion";
                 dtProperty = OperateData.GetDataTable(srcdb, strSql);
-                ProductVersion = dtProperty.Rows[0]["SqlVersion"].ToString().Trim().Substring(0, dtProperty.Rows[0]["SqlVersion"].ToString().Trim().IndexOf("."));
+                srcVersion = dtProperty.Rows[0]["SqlVersion"].ToString().Trim().Substring(0, dtProperty.Rows[0]["SqlVersion"].ToString().Trim().IndexOf("."));
                 // Above version 8, Ad Hoc Distributed Queries must be switched on, because
                 // OpenDataSource in TransTable depends on it. Advanced options are enabled first,
                 // since the setting is hidden otherwise.
-                if (System.Convert.ToInt32(ProductVersion) > 8)
+                if (System.Convert.ToInt32(srcVersion) > 8)
                 {
                     strSql = "";
                     strSql = " exec sp_configure 'show advanced options',1  " + Environment.NewLine;
@@ -56,8 +56,8 @@ namespace KICV60Extention
                 // The target server is checked separately, because the SELECT INTO with
                 // OpenDataSource runs on the target.
                 dtProperty = OperateData.GetDataTable(dstdb, strSql);
-                ProductVersion1 = dtProperty.Rows[0]["SqlVersion"].ToString().Trim().Substring(0, dtProperty.Rows[0]["SqlVersion"].ToString().Trim().IndexOf("."));
-                if (System.Convert.ToInt32(ProductVersion1) > 8)
+                dstVersion = dtProperty.Rows[0]["SqlVersion"].ToString().Trim().Substring(0, dtProperty.Rows[0]["SqlVersion"].ToString().Trim().IndexOf("."));
+                if (System.Convert.ToInt32(dstVersion) > 8)
                 {
                     strSql = "";
                     strSql = " exec sp_configure 'show advanced options',1  " + Environment.NewLine;
@@ -73,8 +73,8 @@ namespace KICV60Extention
                     oleConn.Open();
                 }
                 // Only base tables are listed. Views and system tables are not copied.
-                DataTable xTabs = oleConn.GetOleDbSchemaTable(OleDbSchemaGuid.Tables, new object[] { null, null, null, "TABLE" });
-                foreach (DataRow dtrow in xTabs.Rows)
+                DataTable tableNames = oleConn.GetOleDbSchemaTable(OleDbSchemaGuid.Tables, new object[] { null, null, null, "TABLE" });
+                foreach (DataRow dtrow in tableNames.Rows)
                 {
                     // Blank names and the literal name "NULL" are skipped.
                     if (!dtrow["Table_Name"].ToString().Trim().Equals(string.Empty) && !dtrow["Table_Name"].ToString().Trim().ToUpper().Equals("NULL"))
@@ -85,11 +85,11 @@ namespace KICV60Extention
 
                         if (strError.Length != 0)
                         {
-                            dr1 = dtExp.NewRow();
-                            dr1["表名"] = dtrow["Table_Name"].ToString();
-                            dr1["错误信息"] = strError;
+                            newrow = dtExp.NewRow();
+                            newrow["表名"] = dtrow["Table_Name"].ToString();
+                            newrow["错误信息"] = strError;
 
-                            dtExp.Rows.Add(dr1);
+                            dtExp.Rows.Add(newrow);
                         }
                     }                                                                                                                             
                 }
@@ -132,7 +132,7 @@ namespace KICV60Extention
                 // Settings are turned back off in reverse order: the option first, then advanced
                 // options, also when the transfer threw after turning them on. Failures here are
                 // ignored so they cannot hide the result of the transfer.
-                if (System.Convert.ToInt32(ProductVersion) > 8)
+                if (System.Convert.ToInt32(srcVersion) > 8)
                 {
                     strSql = " exec sp_configure 'Ad Hoc Distributed Queries',0  " + Environment.NewLine;
                     strSql = strSql + " reconfigure  " + Environment.NewLine;
@@ -146,7 +146,7 @@ namespace KICV60Extention
                     catch { }
                 }
 
-                if (System.Convert.ToInt32(ProductVersion1) > 8)
+                if (System.Convert.ToInt32(dstVersion) > 8)
                 {
                     strSql = " exec sp_configure 'Ad Hoc Distributed Queries',0  " + Environment.NewLine;
                     strSql = strSql + " reconfigure  " + Environment.NewLine;

@@ -25,7 +25,7 @@ public static class KISV10DB
         // The connection exists only to read the table list; the finally block closes it on every
         // path, including when the version probe throws.
         OleDbConnection dbConn = new OleDbConnection();
-        string strNum = "0";
+        string dstVersion = "0";
         LogInfoCollection logInfoList = new LogInfoCollection();
 
         LogInfo loginfo = new LogInfo();
@@ -43,12 +43,12 @@ public static class KISV10DB
             // The major version is the text before the first dot, e.g. "10.50.1600.1" gives 10; a
             // value with no dot makes IndexOf return -1 and Substring throw, which lands in the
             // catch.
-            strNum = dt.Rows[0]["SqlVersion"].ToString().Trim().Substring(0, dt.Rows[0]["SqlVersion"].ToString().Trim().IndexOf("."));
+            dstVersion = dt.Rows[0]["SqlVersion"].ToString().Trim().Substring(0, dt.Rows[0]["SqlVersion"].ToString().Trim().IndexOf("."));
 
             // Major versions above 8 get ad hoc distributed queries switched on, because
             // TransTable reads the source through OpenDataSource; 'show advanced options' must be
             // on first or the second option cannot be set. The version is the target server's.
-            if (Convert.ToInt32(strNum) > 8)
+            if (Convert.ToInt32(dstVersion) > 8)
             {
                 strSql = "";
                 strSql = " exec sp_configure 'show advanced options',1  " + Environment.NewLine;
@@ -126,7 +126,7 @@ public static class KISV10DB
 
             // Options are reset in reverse order of enabling, also when an exception was thrown
             // after they were turned on. A failure here cannot hide the result of the transfer.
-            if (Convert.ToInt32(strNum) > 8)
+            if (Convert.ToInt32(dstVersion) > 8)
             {
                 string strSql = " exec sp_configure 'Ad Hoc Distributed Queries',0  " + Environment.NewLine;
                 strSql = strSql + " reconfigure  " + Environment.NewLine;
@@ -149,8 +149,8 @@ public static class KISV10DB
     private static string TransTable(string srcdb, string dstdb, string TableName)
     {
         string srcDbName = "";
-        int i1 = 0;
-        int i2 = 0;
+        int intStart = 0;
+        int intEnd = 0;
         try
         {
             // Single quotes are doubled for names inside string literals and ']' is doubled for
@@ -164,19 +164,19 @@ public static class KISV10DB
             OperateData.ExecuteSqlScript(dstdb, strSql);
 
 
-            i1 = srcdb.IndexOf("Initial Catalog=", 0, srcdb.Length, StringComparison.OrdinalIgnoreCase);
-            // i1 > 0 means a catalog at the very start of the string (index 0) is not found and
+            intStart = srcdb.IndexOf("Initial Catalog=", 0, srcdb.Length, StringComparison.OrdinalIgnoreCase);
+            // intStart > 0 means a catalog at the very start of the string (index 0) is not found and
             // srcDbName stays empty.
-            if (i1 > 0)
+            if (intStart > 0)
             {
-                i2 = srcdb.IndexOf(";", i1 + 1);
-                if (i2 < 0)
+                intEnd = srcdb.IndexOf(";", intStart + 1);
+                if (intEnd < 0)
                 {
-                    i2 = srcdb.Length;
+                    intEnd = srcdb.Length;
                 }
                 // 16 is the length of "Initial Catalog=", e.g. "...;Initial Catalog=KIS;..."
                 // yields "KIS".
-                srcDbName = srcdb.Substring(i1 + 16, i2 - i1 - 16);
+                srcDbName = srcdb.Substring(intStart + 16, intEnd - intStart - 16);
             }
 
 

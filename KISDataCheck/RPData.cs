@@ -83,8 +83,8 @@ public class RPData
                                         SELECT  '其他收款单' as 单据类型 ,FBillNO as 单据编号,'客户信息为空，请在原KIS账套中修改单据，否则单据不进行迁移' as 描述 FROM t_RP_ROtherBill WHERE FCustomerID=0 
                                         union all 
                                         SELECT  '其他付款单' as 单据类型 ,FBillNO as 单据编号,'供应商信息为空，请在原KIS账套中修改单据，否则单据不进行迁移' as 描述 FROM t_RP_POtherBill WHERE FSupplyID=0 ";
-                    DataTable dt1 = OperateData.GetDataTable(N_KdConFrom, strSql);
-                    LogExcel.ExportExcel(StrLogFilePath, strLoginfoStr, dt1);  //执行导出表 
+                    DataTable dtDetail = OperateData.GetDataTable(N_KdConFrom, strSql);
+                    LogExcel.ExportExcel(StrLogFilePath, strLoginfoStr, dtDetail);  //执行导出表 
                 }
                 else
                 {
@@ -257,8 +257,8 @@ public class RPData
                             SELECT '其他收款单' as 单据类型 ,FBillNO as 单据编号,'存在当前期间及后期单据,请在原KIS账套中删除当前期间及后期单据再进行迁移' as 描述 FROM t_RP_ROtherBill WHERE FDate>=@dDate
                             union all
                             SELECT '其他付款单' as 单据类型 ,FBillNO as 单据编号,'存在当前期间及后期单据,请在原KIS账套中删除当前期间及后期单据再进行迁移' as 描述 FROM t_RP_POtherBill WHERE FDate>=@dDate ";
-                    DataTable dt1 = OperateData.GetDataTable(N_KdConFrom, strSql);
-                    LogExcel.ExportExcel(StrLogFilePath, strLoginfoStr, dt1);  //执行导出表 
+                    DataTable dtDetail = OperateData.GetDataTable(N_KdConFrom, strSql);
+                    LogExcel.ExportExcel(StrLogFilePath, strLoginfoStr, dtDetail);  //执行导出表 
                 }
                 else
                 {

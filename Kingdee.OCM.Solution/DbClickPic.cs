@@ -10,7 +10,7 @@ namespace Kingdee.OCM.Solution
 		#region 变量
 		protected System.Windows.Forms.PictureBox picNew=null;
 		private System.Windows.Forms.TreeView _objTree=null;
-		protected System.EventHandler _doubleC=null;
+		protected System.EventHandler _doubleClickHandler=null;
 		#endregion
 
 		public DbClickPic()
@@ -22,14 +22,14 @@ namespace Kingdee.OCM.Solution
 		/// </summary>
 		public void InitializeComponent()
 		{
-			this._doubleC = new System.EventHandler(picNew_DoubleClick);
-			this.picNew.DoubleClick += this._doubleC;
+			this._doubleClickHandler = new System.EventHandler(picNew_DoubleClick);
+			this.picNew.DoubleClick += this._doubleClickHandler;
 		}
 
 		public void UnInitializeComponent()
 		{
-			this.picNew.DoubleClick -=  this._doubleC;
-			this._doubleC = null;
+			this.picNew.DoubleClick -=  this._doubleClickHandler;
+			this._doubleClickHandler = null;
 		}
 
 		#region 属性
@@ -51,19 +51,19 @@ namespace Kingdee.OCM.Solution
 
 		protected void picNew_DoubleClick(object sender, System.EventArgs e)
 		{
-			string NodesName="";
+			string ParentName="";
 			string ChildTableName="";
 			string sTempTableName = this.picNew.Name.ToString();
 			if (sTempTableName != "")
 			{
 				// The name must be "parent.table", as DrawObjLine builds it, or reading the second
 				// part throws. Only the top two tree levels are searched, by exact text.
-				string [] strsTemp = sTempTableName.Split('.');
-				NodesName = strsTemp[0];
-				ChildTableName = strsTemp[1];
+				string [] names = sTempTableName.Split('.');
+				ParentName = names[0];
+				ChildTableName = names[1];
 				foreach(System.Windows.Forms.TreeNode treenode in this._objTree.Nodes)
 				{
-					if (treenode.Text == NodesName)
+					if (treenode.Text == ParentName)
 					{
 						foreach(System.Windows.Forms.TreeNode treenode2 in treenode.Nodes)
 						{

@@ -125,7 +125,7 @@ namespace Kingdee.OCM.Solution
 		/// </summary>
 		public void SetLine()
 		{
-			bool flag = false ;
+			bool hasHidden = false ;
 			// Lines are drawn straight onto the group box, so a repaint of the box does not redraw
 			// them.
 			Graphics g  = this._grpLine.CreateGraphics();			
@@ -135,7 +135,7 @@ namespace Kingdee.OCM.Solution
 				
 				if (pic.Visible == false)
 				{
-					flag = true;
+					hasHidden = true;
 				}
 			}
 			// Shown here for a checked node; drawLine then sets it again from whether any picture
@@ -143,16 +143,16 @@ namespace Kingdee.OCM.Solution
 			if (this._srcNode.Checked) this._originPicLeft.Visible = true;
 			if (this._srcNode.Checked == true)
 			{
-				if (!flag == true)
+				if (!hasHidden)
 				{					
 					AddAPic(g);
-					flag = true;
+					hasHidden = true;
 					g.Dispose();
 					return;
 				}
 			}
 
-			OperateOldPic(g , flag);
+			OperateOldPic(g , hasHidden);
 			g.Dispose();
 		}
 
@@ -161,7 +161,7 @@ namespace Kingdee.OCM.Solution
 		/// <summary>
 		/// 画线
 		/// </summary>
-		private void drawLine(Graphics g , PictureBox b ,bool Black )
+		private void drawLine(Graphics g , PictureBox b ,bool draw )
 		{			
 			System.Drawing.Pen drawPen = null;  
 			// Both ends sit at the left edge, mid height, of their pictures, and the bend is a
@@ -172,7 +172,7 @@ namespace Kingdee.OCM.Solution
 			Point p2 = new Point ( b.Bounds.X , b.Bounds.Y + b.Height /2);
 			Point midPoint = new Point( p1.X + this._grpLine.Width/3 , p2.Y);
 			Point[] points = new Point[]{p1,midPoint,midPoint,p2};   
-			if (Black == true)
+			if (draw == true)
 			{
 				drawPen = new Pen ( Color.Red , this._lineWidth);   
 				// Only drawn lines are recorded, so ClearLine can paint over them later.
@@ -189,58 +189,58 @@ namespace Kingdee.OCM.Solution
 			g.DrawLine ( drawPen , p1, midPoint );          
 			g.DrawLine ( drawPen , midPoint , p2 );   
 			drawPen.Dispose();
-			bool flag1 = false ;
+			bool anyVisible = false ;
 			foreach(PictureBox pic in this._picList)
 			{
 				if (pic.Visible == true)
 				{
-					flag1 = true;
+					anyVisible = true;
 				}
 			}
-			this._originPicLeft.Visible = flag1;
+			this._originPicLeft.Visible = anyVisible;
 		}
 		/// <summary>
 		/// 添加一个Pic
 		/// </summary>
 		private void AddAPic(Graphics g)
 		{
-			PictureBox box1 = new PictureBox();
+			PictureBox newBox = new PictureBox();
 			// Copies the last picture, so the list must never be empty; ClearLine seeds it with
 			// the right origin picture. The new picture sits 20 pixels below it.
 			PictureBox oldBox = (PictureBox)_picList[_picList.Count-1];
-			box1.Height = oldBox.Height;
-			box1.Bounds = oldBox.Bounds;
+			newBox.Height = oldBox.Height;
+			newBox.Bounds = oldBox.Bounds;
 			
-			box1.Image = oldBox.Image;
+			newBox.Image = oldBox.Image;
 			#region 提供自定义设置
-			box1.BackColor  = oldBox.BackColor ;
-			box1.SizeMode = oldBox.SizeMode ;
+			newBox.BackColor  = oldBox.BackColor ;
+			newBox.SizeMode = oldBox.SizeMode ;
 			#endregion
 			// DbClickPic splits this "parent.table" name, so the source node needs a parent. The
 			// label gets the same text, and OperateOldPic finds labels by it.
-			box1.Name  = this._srcNode.Parent.Text + "." + this._srcNode.Text;
-			box1.Top = oldBox.Top + oldBox.Height + 20;
+			newBox.Name  = this._srcNode.Parent.Text + "." + this._srcNode.Text;
+			newBox.Top = oldBox.Top + oldBox.Height + 20;
 			//添加双击事件，双击图片，可以找到tv上表所在的父节点和表本身
-			box1.Tag = this._srcNode;
-			box1.Visible = true;
+			newBox.Tag = this._srcNode;
+			newBox.Visible = true;
 			Label newlabel = new Label();
 			newlabel.AutoSize  = this._originLabel.AutoSize ;
-			newlabel.Text = box1.Name;
-			newlabel.Top = box1.Top + 10;
+			newlabel.Text = newBox.Name;
+			newlabel.Top = newBox.Top + 10;
 			newlabel.Left = this._originLabel.Left ;
 
-			this._grpLine.Controls.Add(box1);
-			this._picList.Add(box1);
+			this._grpLine.Controls.Add(newBox);
+			this._picList.Add(newBox);
 			this._grpLine.Controls.Add(newlabel);
 			this._LabelList.Add(newlabel);
-			drawLine(g, box1 , true );			
+			drawLine(g, newBox , true );			
 
 			// Not stored: the double-click handler holds the only reference, which keeps it alive
 			// as long as the picture.
-			DbClickPic clickTemp = new DbClickPic();
-			clickTemp.NewPic = box1;
-			clickTemp.ObjTree = this._objTree;
-			clickTemp.InitializeComponent();
+			DbClickPic clickHandler = new DbClickPic();
+			clickHandler.NewPic = newBox;
+			clickHandler.ObjTree = this._objTree;
+			clickHandler.InitializeComponent();
 		}
 
 		/// <summary>
@@ -248,10 +248,10 @@ namespace Kingdee.OCM.Solution
 		/// </summary>
 		private void OperateOldPic(Graphics g , bool isEnough)
 		{
-			string TableNames = "";
+			string oldName = "";
 			foreach(PictureBox b in this._picList)
 			{
-				TableNames = b.Name;
+				oldName = b.Name;
 				if (this._srcNode.Checked == true)
 				{
 					if(b.Visible == false)
@@ -262,7 +262,7 @@ namespace Kingdee.OCM.Solution
 						b.Tag = this._srcNode;
 						foreach(Label l in this._LabelList)
 						{						
-							if (l.Text == TableNames)
+							if (l.Text == oldName)
 							{
 								l.Text = b.Name;
 								l.Visible = true;
@@ -280,17 +280,15 @@ namespace Kingdee.OCM.Solution
 				{
 					if (b.Visible == true)
 					{
-						TreeNode tempNode = (TreeNode)b.Tag;
-
 						// Matched by the "parent.table" name, so a table of the same name under
 						// another parent keeps its picture.
-						if (TableNames == this._srcNode.Parent.Text + "." + this._srcNode.Text)
+						if (oldName == this._srcNode.Parent.Text + "." + this._srcNode.Text)
 						{
 							b.Visible = false;
 							drawLine(g , b ,false );
 							foreach(Label l in this._LabelList)
 							{
-								if (l.Text == TableNames)
+								if (l.Text == oldName)
 								{
 									l.Visible = b.Visible ;
 								}

@@ -224,56 +224,56 @@ namespace Kingdee.OCM.Solution
             // The second marks default differences and adds fields that had no match.
             try
             {
-                DBColumnCollection fst = SrcDBTbl.Columns;
-                DBColumnCollection sec = StandDBTbl.Columns;
+                DBColumnCollection srcColumns = SrcDBTbl.Columns;
+                DBColumnCollection standColumns = StandDBTbl.Columns;
 
                 //得到要更新的字段
-                foreach (DBColumn col in sec)//新版本
+                foreach (DBColumn standCol in standColumns)//新版本
                 {
-                    foreach (DBColumn col1 in fst)//旧版本
+                    foreach (DBColumn srcCol in srcColumns)//旧版本
                     {
-                        if (col1.Name.ToString().Trim().ToUpper().Equals(col.Name.ToString().Trim().ToUpper()))//判断字段名是否相同
+                        if (srcCol.Name.ToString().Trim().ToUpper().Equals(standCol.Name.ToString().Trim().ToUpper()))//判断字段名是否相同
                         {
                             // A matching column records something only if bo already holds a Field
                             // with that name.
                             foreach (Field f in bo.Fields)
                             {
-                                if (f.Name.ToString().Trim().ToUpper().Equals(col1.Name.ToString().Trim().ToUpper()))
+                                if (f.Name.ToString().Trim().ToUpper().Equals(srcCol.Name.ToString().Trim().ToUpper()))
                                 {
                                     // Every name match is marked "Edit" with a source pointing at
                                     // the standard column, even when none of the rules below
                                     // applies.
                                     FieldSource fs = new FieldSource();
-                                    fs.SourceField = col.Name.ToString();
+                                    fs.SourceField = standCol.Name.ToString();
                                     fs.SourceTable = StandDBTbl.Name.ToString();
                                     f.Type = "Edit";
                                     f.FieldSources.Add(fs);
 
                                     // Only the first difference found is kept in MappingRule. The
                                     // checks run in the order of the branches below.
-                                    if (!col1.IsAllowNull.Equals(col.IsAllowNull))//判断是否允许为空值
+                                    if (!srcCol.IsAllowNull.Equals(standCol.IsAllowNull))//判断是否允许为空值
                                     {
                                         f.MappingRule = "IsAllowNull";
                                     }
-                                    else if (!((OleDbType)col1.DataType).Equals((OleDbType)col.DataType))//判断字段类型是否一致
+                                    else if (!((OleDbType)srcCol.DataType).Equals((OleDbType)standCol.DataType))//判断字段类型是否一致
                                     {
                                         f.MappingRule = "DataType";
                                     }
-                                    else if ((DBManagerHelper.GetKDDataType(col.DataType).Equals(KDDataType.Int) ||
-                                        DBManagerHelper.GetKDDataType(col.DataType).Equals(KDDataType.Tingint) ||
-                                        DBManagerHelper.GetKDDataType(col.DataType).Equals(KDDataType.Guid) ||
-                                        DBManagerHelper.GetKDDataType(col.DataType).Equals(KDDataType.Datetime) ||
-                                        DBManagerHelper.GetKDDataType(col.DataType).Equals(KDDataType.Varchar) ||
-                                        DBManagerHelper.GetKDDataType(col.DataType).Equals(KDDataType.NVarchar)) &&
-                                        !col1.DataLength.Equals(col.DataLength))//判断字段长度是否一致
+                                    else if ((DBManagerHelper.GetKDDataType(standCol.DataType).Equals(KDDataType.Int) ||
+                                        DBManagerHelper.GetKDDataType(standCol.DataType).Equals(KDDataType.Tingint) ||
+                                        DBManagerHelper.GetKDDataType(standCol.DataType).Equals(KDDataType.Guid) ||
+                                        DBManagerHelper.GetKDDataType(standCol.DataType).Equals(KDDataType.Datetime) ||
+                                        DBManagerHelper.GetKDDataType(standCol.DataType).Equals(KDDataType.Varchar) ||
+                                        DBManagerHelper.GetKDDataType(standCol.DataType).Equals(KDDataType.NVarchar)) &&
+                                        !srcCol.DataLength.Equals(standCol.DataLength))//判断字段长度是否一致
                                     {
                                         f.MappingRule = "DataLength";
                                     }
-                                    else if (!DBManagerHelper.GetKDDataType(col.DataType).Equals(KDDataType.Tingint) && !col1.Precision.Equals(col.Precision))//判断字段精度是否一致
+                                    else if (!DBManagerHelper.GetKDDataType(standCol.DataType).Equals(KDDataType.Tingint) && !srcCol.Precision.Equals(standCol.Precision))//判断字段精度是否一致
                                     {
                                         f.MappingRule = "Precision";
                                     }
-                                    else if (!col1.Scale.Equals(col.Scale))
+                                    else if (!srcCol.Scale.Equals(standCol.Scale))
                                     {
                                         f.MappingRule = "Scale";
                                     }
@@ -283,32 +283,32 @@ namespace Kingdee.OCM.Solution
                     }
                 }
                 //针对默认值的差异处理
-                foreach (DBColumn col in sec)//新版本
+                foreach (DBColumn standCol in standColumns)//新版本
                 {
                     // flag is set only when a Field matches. A standard column with no matching
                     // Field is appended as a new "Add" field, whether or not the source table has
                     // that column.
                     bool flag = false;
-                    foreach (DBColumn col1 in fst)//旧版本
+                    foreach (DBColumn srcCol in srcColumns)//旧版本
                     {
-                        if (col1.Name.ToString().Trim().ToUpper().Equals(col.Name.ToString().Trim().ToUpper()))//判断字段名是否相同
+                        if (srcCol.Name.ToString().Trim().ToUpper().Equals(standCol.Name.ToString().Trim().ToUpper()))//判断字段名是否相同
                         {
                             foreach (Field f in bo.Fields)
                             {
-                                if (f.Name.ToString().Trim().ToUpper().Equals(col1.Name.ToString().Trim().ToUpper()))
+                                if (f.Name.ToString().Trim().ToUpper().Equals(srcCol.Name.ToString().Trim().ToUpper()))
                                 {
                                     // Each default is formatted with its own connection's database
                                     // type, so that "((0))" and "0" compare equal.
-                                    string srcDefault = GetColDefaultValue(KDConn, col1);
-                                    if (!srcDefault.Equals(GetColDefaultValue(standKDConn, col)))
+                                    string srcDefault = GetColDefaultValue(KDConn, srcCol);
+                                    if (!srcDefault.Equals(GetColDefaultValue(standKDConn, standCol)))
                                     {
                                         FieldSource fs = new FieldSource();
-                                        fs.SourceField = col.Name.ToString();
+                                        fs.SourceField = standCol.Name.ToString();
                                         fs.SourceTable = StandDBTbl.Name.ToString();
                                         // A default mismatch replaces any MappingRule set in the
                                         // first pass and adds another FieldSource to the same
                                         // field.
-                                        f.Name = col1.Name.ToString();
+                                        f.Name = srcCol.Name.ToString();
                                         f.Type = "Edit";
                                         f.FieldSources.Add(fs);
                                         f.MappingRule = "Default";
@@ -324,7 +324,7 @@ namespace Kingdee.OCM.Solution
                     if (!flag)
                     {
                         Field f = new Field();
-                        f.Name = col.Name.ToString();
+                        f.Name = standCol.Name.ToString();
                         f.Type = "Add";
                         bo.Fields.Add(f);
                     }

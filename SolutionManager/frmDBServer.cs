@@ -103,23 +103,23 @@ namespace SolutionManager
 				if (File.Exists(cInifile))
 				{
 					//读取用户默认设置
-					IniFileReadWrite tFile = new IniFileReadWrite(cInifile);
-					string sServerName = tFile.ReadInivalue("DBSet", "ServerName");
+					IniFileReadWrite iniFile = new IniFileReadWrite(cInifile);
+					string sServerName = iniFile.ReadInivalue("DBSet", "ServerName");
 					if (sServerName.Length > 0)
 					{
 						this.cboSQLServer.Text = sServerName;
 					}
-					string sUserName = tFile.ReadInivalue("DBSet", "UserName");
+					string sUserName = iniFile.ReadInivalue("DBSet", "UserName");
 					if (sUserName.Length > 0)
 					{
 						this.txtSQLUsername.Text = sUserName;
 					}
-                    string sDataPath = tFile.ReadInivalue("DBSet", "DBDataPath");
+                    string sDataPath = iniFile.ReadInivalue("DBSet", "DBDataPath");
                     if (sDataPath.Length > 0)
                     {
                         this.txtDataFilePath.Text = sDataPath;
                     }
-                    string sLogPath = tFile.ReadInivalue("DBSet", "DBLogPath");
+                    string sLogPath = iniFile.ReadInivalue("DBSet", "DBLogPath");
                     if (sLogPath.Length > 0)
                     {
                         this.txtLogFilePath.Text = sLogPath;
@@ -147,11 +147,11 @@ namespace SolutionManager
 				if (File.Exists(cInifile))
 				{
 					//写入用户默认设置
-					IniFileReadWrite tFile = new IniFileReadWrite(cInifile);
-					tFile.WriteInivalue("DBSet", "ServerName", servername);
-					tFile.WriteInivalue("DBSet", "UserName", username);
-                    tFile.WriteInivalue("DBSet", "DBDataPath", dbdatapath);
-                    tFile.WriteInivalue("DBSet", "DBLogPath", dblogpath);
+					IniFileReadWrite iniFile = new IniFileReadWrite(cInifile);
+					iniFile.WriteInivalue("DBSet", "ServerName", servername);
+					iniFile.WriteInivalue("DBSet", "UserName", username);
+                    iniFile.WriteInivalue("DBSet", "DBDataPath", dbdatapath);
+                    iniFile.WriteInivalue("DBSet", "DBLogPath", dblogpath);
 				}
 			}
 			catch

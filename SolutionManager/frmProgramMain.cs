@@ -162,17 +162,17 @@ namespace SolutionManager
 						continue;
 					}
 
-					Assembly portalAssembly = Assembly.Load(tmpdllName);
-					Type formType = portalAssembly.GetType(tmpClassName, true);
+					Assembly pluginAssembly = Assembly.Load(tmpdllName);
+					Type pluginType = pluginAssembly.GetType(tmpClassName, true);
 
-					MethodInfo[] meths = formType.GetMethods();
-					foreach (MethodInfo mif in meths)
+					MethodInfo[] methods = pluginType.GetMethods();
+					foreach (MethodInfo method in methods)
 					{
 						// Method names match case-insensitively, so the FunctionName setting may
 						// differ in case from the code.
-						if (string.Compare(mif.Name, tmpfunctionName, true) == 0)//插件的真实调用方法
+						if (string.Compare(method.Name, tmpfunctionName, true) == 0)//插件的真实调用方法
 						{
-							ParameterInfo[] paramInfos = mif.GetParameters();
+							ParameterInfo[] paramInfos = method.GetParameters();
 							// Only one-parameter overloads are considered, and the first
 							// same-named method with another arity ends the search in this class,
 							// even if a fitting overload comes later.
@@ -190,24 +190,24 @@ namespace SolutionManager
 								args[j] = Convert.ChangeType(CurDB.SrcDBConnectionString, paramInfos[j].ParameterType);
 							}
 
-							object objRetV = null;
-							if (!mif.IsStatic)
+							object plugin = null;
+							if (!method.IsStatic)
 							{
 								// Instance methods need a public parameterless constructor on the
 								// plugin class.
-								objRetV = Activator.CreateInstance(formType);
+								plugin = Activator.CreateInstance(pluginType);
 							}
-							object objAfterInvoke = mif.Invoke(objRetV, args);
+							object result = method.Invoke(plugin, args);
 
-							LogInfoCollection logICRe = objAfterInvoke as LogInfoCollection;
-							if (logICRe != null)
+							LogInfoCollection logInfos = result as LogInfoCollection;
+							if (logInfos != null)
 							{
-								foreach (LogInfo abc in logICRe)
+								foreach (LogInfo logInfo in logInfos)
 								{
 									// A plugin claims the source when any returned LogInfo has a
 									// status other than Continue. A null result or one that is not
 									// a LogInfoCollection never claims it.
-									if (abc.FailStatus != OnFailStauts.Continue)
+									if (logInfo.FailStatus != OnFailStauts.Continue)
 									{
 										SolutionFile = tmpSolution;
 										SQLSrvPath = tmpSQLSrvPath;
