@@ -7,7 +7,6 @@ using System.Data.OleDb;
 using Kingdee.OCM.Solution;
 using Kingdee.BOS.SystemFramework;
 
-////*************************************4-1db表数据迁移开始*********************************
 /// <summary>
 /// 数据库ldb数据迁移
 /// </summary>
@@ -203,4 +202,3 @@ public static class KISV10DB
         }
     }
 }
-////*********************************4-1db表数据迁移结束*********************************************

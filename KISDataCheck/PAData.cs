@@ -6,7 +6,6 @@ using System.Data;
 using Kingdee.OCM.Solution;
 using Kingdee.BOS.SystemFramework;
 
-////*************************************3-PA数据迁移开始*********************************
 /// <summary>
 /// PA数据迁移
 /// </summary>
@@ -96,4 +95,3 @@ public class PAData
         }
     }
 }
-////*********************************3-PA数据迁移结束*********************************************

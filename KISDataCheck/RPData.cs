@@ -5,7 +5,6 @@ using System.Data;
 using Kingdee.OCM.Solution;
 using Kingdee.BOS.SystemFramework;
 
-////*************************************ys应收应付数据迁移开始*********************************
 /// <summary>
 /// 应收应付
 /// </summary>
@@ -285,4 +284,3 @@ public class RPData
         }
     }
 }
-////*********************************ys应收应付数据迁移结束*********************************************
