@@ -30,8 +30,6 @@ namespace KICV60Extention
             LogInfoCollection logInfos = new LogInfoCollection();
             N_StrLogFileName = "CheckFaDate.xls";
 
-            // Created only so the finally block has something to dispose.
-            DataTable oTable = new DataTable();
             try
             {
                 // The collection is replaced with null, so callers receive null rather than an
@@ -50,9 +48,6 @@ namespace KICV60Extention
             }
             finally
             {
-                oTable.Dispose();
-                oTable = null;
-
                 N_KdConFrom = null;
                 N_KdConTo = null;
             }
